@@ -1,0 +1,10 @@
+namespace lanvaRen.Common.Constants.CV
+{
+    /// <summary>
+    /// ICH-StudyGroupOrderType。
+    /// </summary>
+    public static class IchStudyGroupOrderType
+    {
+        public static readonly string OID = "2.16.840.1.113883.3.989.2.2.1.12";
+    }
+}

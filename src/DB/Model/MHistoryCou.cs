@@ -1,0 +1,68 @@
+namespace lanvaRen.DB.Model
+{
+    /// <summary>
+    /// CoU情報 
+    /// </summary>
+    public class MHistoryCou : ModelBase
+    {
+        /// <summary>
+        /// CoUID 
+        /// </summary>
+        public string CouId { get; set; }
+
+        /// <summary>
+        /// 申請No. 
+        /// </summary>
+        public string EctdNumber { get; set; }
+
+        /// <summary>
+        /// 連番 
+        /// </summary>
+        public decimal? SequenceNumber { get; set; }
+
+        /// <summary>
+        /// ドキュメントID 
+        /// </summary>
+        public string DocumentId { get; set; }
+
+        /// <summary>
+        /// ステータスコード 
+        /// </summary>
+        public string StatusCode { get; set; }
+
+        /// <summary>
+        /// 優先度 
+        /// </summary>
+        public decimal? PriorityNumber { get; set; }
+
+        /// <summary>
+        /// 更新モード 
+        /// </summary>
+        public string UpdateMode { get; set; }
+
+        /// <summary>
+        /// 作成者 
+        /// </summary>
+        public string CreateUserId { get; set; }
+
+        /// <summary>
+        /// 作成機能 
+        /// </summary>
+        public string CreateFunctionId { get; set; }
+
+        /// <summary>
+        /// 更新者 
+        /// </summary>
+        public string UpdateUserId { get; set; }
+
+        /// <summary>
+        /// 更新機能 
+        /// </summary>
+        public string UpdateFunctionId { get; set; }
+
+        /// <summary>
+        /// 更新日数（排他用） 
+        /// </summary>
+        public object RowVersion { get; set; }
+    }
+}

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Data.Common;
+using lanvaRen.DB.BaseDAO.DAO;
+using lanvaRen.DB.BaseDAO.DB;
+using lanvaRen.DB.DAO;
+using lanvaRen.DB.Extend.DataTable;
+using lanvaRen.DB.Model;
+
+namespace lanvaRen.Tool.Controllers.ReplaceDao
+{
+    /// <summary>
+    /// Clears the error category table before a rule reload; every row is removed, with no filter.
+    /// </summary>
+    public class ReplaceDbErrorCategoryDataAccess : ErrorCategoryDAO
+    {
+        // データベースアクセスを生成
+        public ReplaceDbErrorCategoryDataAccess(DBAccess dba)
+            : base(dba)
+        {
+        }
+
+        // テーブルの中身をすべて削除する
+        public void DeleteAll()
+        {
+            // SQL文
+            string sql = @"
+                DELETE FROM " + this.TableName + @"
+               ";
+            
+            // コマンドクラスを作る
+            DbCommand command = this.CreateDbCommand(sql);
+
+            // パラメータクラス
+            List<ColumnParameter> columnParams = new List<ColumnParameter>();
+            
+            // 削除する。
+            Delete(command, columnParams);
+        }
+
+    }
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Data.Common;
+using lanvaRen.DB.BaseDAO.DAO;
+using lanvaRen.DB.BaseDAO.DB;
+using lanvaRen.DB.DAO;
+using lanvaRen.DB.Extend.DataTable;
+using lanvaRen.DB.Model;
+
+namespace lanvaRen.Tool.Controllers.ReplaceDao
+{
+    /// <summary>
+    /// Clears the precondition rule table before a rule reload inserts the archive contents; every
+    /// row is removed, with no filter.
+    /// </summary>
+    public class ReplaceDbPreconditionRuleDataAccess : PreconditionRuleDAO
+    {
+        // データベースアクセスを生成
+        public ReplaceDbPreconditionRuleDataAccess(DBAccess dba)
+            : base(dba)
+        {
+        }
+
+        /// <summary>
+        /// テーブルの中身をすべて削除する
+        /// </summary>
+        public void DeleteAll()
+        {
+            // SQL文
+            string sql = @"
+                DELETE FROM " + this.TableName + @"
+               ";
+            
+            // コマンドクラスを作る
+            DbCommand command = this.CreateDbCommand(sql);
+
+            // パラメータクラス
+            List<ColumnParameter> columnParams = new List<ColumnParameter>();
+            
+            // 削除する。
+            Delete(command, columnParams);
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using lanvaRen.Validator.XmlControl.XmlData.Model.DTO;
+using lanvaRen.Validator.ValidateControl.Model;
+using lanvaRen.Validator.ValidateControl.Util;
+using lanvaRen.Validator.Properties;
+using lanvaRen.DB.Extend.Model;
+using lanvaRen.Validator.ValidateControl.Exception;
+
+namespace lanvaRen.Validator.ValidateControl.Checker
+{
+    /// <summary>
+    /// Reports a related CoU that points at a CoU defined in the same, latest submission unit; the
+    /// reference must point to an earlier unit instead.
+    /// </summary>
+    public class RelatedCoUReferenceValiditySameSub : AbstractCheckRuleBase
+    {
+        private static readonly string msgId = "C_MSG076";
+
+        public RelatedCoUReferenceValiditySameSub()
+        {
+        }
+
+        /// <summary>
+        /// レコードの基本チェック。
+        /// </summary>
+        /// <returns>チェック結果</returns>
+        public override ErrorInfoDto Validate()
+        {
+            //isSuccessをtrueとする
+            bool isSuccess = true;
+            var messageList = new List<string>();
+
+            //連番の最大値の提出単位のCoUXmlを使用する。
+            var maxXmlModel = XmlCollectionDto.SubmissionUnitXmlDtoList.Last();
+
+            //最新提出単位に登録されている有効なCoUをすべてチェックする。
+            foreach (CoUDto cou in maxXmlModel.CoUList.Where(row => ((row.CoUStatus.DataValue == CheckDefine.CouStatusActive) && (row.RelatedCoUList.Count > 0))))
+            {
+                //存在の有無にかかわらず、全ての関連CoU要素でチェックを行う
+                foreach (RelatedCoUDto targetRelated in cou.RelatedCoUList)
+                {
+                    //最新提出単位に関連CoUが存在する場合エラー
+                    if (maxXmlModel.CoUList.Any(row => row.CoUId.DataValue == targetRelated.RelatedCoUId.DataValue))
+                    {
+                        isSuccess = false;
+                        // Arguments are the referring CoU ID, then the related CoU ID, matching
+                        // the placeholder order of the message resource.
+                        messageList.Add(string.Format(Resources.ResourceManager.GetString(msgId), cou.CoUId.DataValue, targetRelated.RelatedCoUId.DataValue));
+                    }
+                }
+            }
+
+            //結果情報を返す。
+            return CreateErrorInfo(isSuccess, messageList);
+        }
+    }
+}
