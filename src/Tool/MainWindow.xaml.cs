@@ -753,7 +753,7 @@ namespace lanvaRen.Tool
                     LogicalThreadContext.Properties["Function"] = "バリデーション結果出力";
 
                     // バリデーション結果出力
-                    validation.OutputValidationReport(vm.ValidationResult, param.ValidationRootPath, vm.ValidationResultPath, param.DBAccess);
+                    validation.OutputValidationReport(vm.ValidationResult, param.ValidationRootPath, vm.ValidationResultPath, param.DBAccess, null, false);
 
 
                 }

@@ -118,7 +118,7 @@ WHERE OID LIKE @CodeSystem
                 ";
 
       // Runs outside the current transaction, unlike CvExists and Find, and nothing is cached.
-      var data = dbAccess.Connection.Query<dynamic>(sql, null, null, true);
+      var data = dbAccess.Connection.Query<dynamic>(sql, param: null, transaction: null, buffered: true);
 
       var list = new List<CV>();
 

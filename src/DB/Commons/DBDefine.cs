@@ -16,6 +16,13 @@ namespace lanvaRen.DB.Commons
         { }
 
         /// <summary>
+        /// Not a key column.
+        /// </summary>
+        public DBDefine(string columnName, DbType dbType)
+            : this(columnName, dbType, false)
+        { }
+
+        /// <summary>
         /// Columns made this way have no database default, so a null value is always inserted
         /// explicitly.
         /// </summary>

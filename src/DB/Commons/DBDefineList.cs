@@ -1,5 +1,4 @@
 using lanvaRen.DB.Builder;
-using lanvaRen.DB.Util;
 using System.Collections.Generic;
 using System.Text;
 
@@ -21,7 +20,7 @@ namespace lanvaRen.DB.Commons
         /// <summary>
         /// コンストラクト
         /// </summary>
-        public DBDefineList(DBDefine[] dBDefine) : base(dBDefine)
+        public DBDefineList(params DBDefine[] dBDefine) : base(dBDefine)
         {
 
         }

@@ -3,7 +3,6 @@ using lanvaRen.DB.BaseDAO.DB;
 using lanvaRen.DB.Builder;
 using lanvaRen.DB.Extend.DataTable;
 using lanvaRen.DB.Model;
-using lanvaRen.DB.Util;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Data;
 using lanvaRen.DB.Commons;
-using lanvaRen.DB.Utility;
 using lanvaRen.DB.Model;
 using lanvaRen.DB.BaseDAO.DB;
 

@@ -3,7 +3,6 @@ using lanvaRen.DB.Model;
 using System;
 using System.Data;
 using System.Linq.Expressions;
-using static lanvaRen.DB.Commons.Constant;
 using lanvaRen.DB.BaseDAO.DB;
 
 namespace lanvaRen.DB.DAO

@@ -1,4 +1,3 @@
-using lanvaRen.Common.Enums;
 using lanvaRen.DB.BaseDAO.DB;
 using lanvaRen.DB.Commons;
 using lanvaRen.DB.Model;

@@ -1,7 +1,6 @@
 using System.Data;
 using lanvaRen.DB.BaseDAO.DB;
 using lanvaRen.DB.Commons;
-using lanvaRen.DB.Extend.Enum;
 using lanvaRen.DB.Model;
 
 namespace lanvaRen.DB.DAO

@@ -4,7 +4,6 @@ using System.Data;
 using lanvaRen.DB.Commons;
 using lanvaRen.DB.BaseDAO.DB;
 using lanvaRen.DB.Model;
-using lanvaRen.DB.Utils;
 using System;
 
 namespace lanvaRen.DB.DAO

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using lanvaRen.DB.Commons;
 using lanvaRen.DB.Model;
 using lanvaRen.DB.BaseDAO.DB;
-using Common.Utils;
 
 namespace lanvaRen.DB.DAO
 {

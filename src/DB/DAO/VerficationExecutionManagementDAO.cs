@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using lanvaRen.DB.BaseDAO.DB;
 using lanvaRen.DB.Commons;
-using lanvaRen.DB.Context;
 using lanvaRen.DB.Model;
 
 namespace lanvaRen.DB.DAO

@@ -3,7 +3,6 @@ using lanvaRen.DB.Extend.DataTable;
 using System.Data;
 using lanvaRen.DB.BaseDAO.DB;
 using lanvaRen.DB.BaseDAO.DAO;
-using lanvaRen.DB.BaseDAO.Builder;
 using lanvaRen.DB.Builder;
 using System;
 using lanvaRen.DB.Commons;

@@ -9,6 +9,15 @@ namespace lanvaRen.DB.Model
     /// </summary>
     public class MTempApplication : ModelBase
     {
+        /// <summary>Column names, as the DAO spells them.</summary>
+        public const string CODE = "CODE";
+        public const string CODE_SYSTEM = "CODE_SYSTEM";
+        public const string CREATE_USER_ID = "CREATE_USER_ID";
+        public const string CREATE_FUNCTION_ID = "CREATE_FUNCTION_ID";
+        public const string UPDATE_USER_ID = "UPDATE_USER_ID";
+        public const string UPDATE_FUNCTION_ID = "UPDATE_FUNCTION_ID";
+        public const string ROW_VERSION = "ROW_VERSION";
+
         /// <summary>
         /// ectdNumber
         /// </summary>

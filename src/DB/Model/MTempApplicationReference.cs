@@ -9,6 +9,14 @@ namespace lanvaRen.DB.Model
     /// </summary>
     public class MTempApplicationReference : ModelBase
     {
+        /// <summary>Column names, as the DAO spells them.</summary>
+        public const string APPLICATION_ID = "APPLICATION_ID";
+        public const string CREATE_USER_ID = "CREATE_USER_ID";
+        public const string CREATE_FUNCTION_ID = "CREATE_FUNCTION_ID";
+        public const string UPDATE_USER_ID = "UPDATE_USER_ID";
+        public const string UPDATE_FUNCTION_ID = "UPDATE_FUNCTION_ID";
+        public const string ROW_VERSION = "ROW_VERSION";
+
         /// <summary>
         /// ectdNumber
         /// </summary>

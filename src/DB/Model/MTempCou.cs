@@ -9,6 +9,22 @@ namespace lanvaRen.DB.Model
     /// </summary>
     public class MTempCou : ModelBase
     {
+        /// <summary>Column names, as the DAO spells them.</summary>
+        public const string APPLICATION_ID = "APPLICATION_ID";
+        public const string DOCUMENT_ID = "DOCUMENT_ID";
+        public const string CODE = "CODE";
+        public const string CODE_SYSTEM = "CODE_SYSTEM";
+        public const string ORIGINAL_TEXT = "ORIGINAL_TEXT";
+        public const string CONTEXT_GROUP_ID = "CONTEXT_GROUP_ID";
+        public const string PRIORITY_NUMBER = "PRIORITY_NUMBER";
+        public const string UPDATE_MODE = "UPDATE_MODE";
+        public const string STATUS_CODE = "STATUS_CODE";
+        public const string CREATE_USER_ID = "CREATE_USER_ID";
+        public const string CREATE_FUNCTION_ID = "CREATE_FUNCTION_ID";
+        public const string UPDATE_USER_ID = "UPDATE_USER_ID";
+        public const string UPDATE_FUNCTION_ID = "UPDATE_FUNCTION_ID";
+        public const string ROW_VERSION = "ROW_VERSION";
+
         /// <summary>
         /// ectdNumber
         /// </summary>

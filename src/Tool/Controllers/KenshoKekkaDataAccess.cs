@@ -164,13 +164,13 @@ namespace lanvaRen.Tool.Controllers
                     // the revised name.
                     case DisplayNameId.firstEditionRevised:
                         // 「1:初版,2:改訂」を「初版,改訂」にして返却
-                        retureValue = Common.Constants.Define.GetEditionDispName(dr[FIRST_EDITION_REVISED].ToString());
+                        retureValue = Define.GetEditionDispName(dr[FIRST_EDITION_REVISED].ToString());
                         break;
                     // For example the stored code 1 is shown as the common name and 2 as the
                     // regulator name.
                     case DisplayNameId.lifeCycleType:
                         // 「1:申請者共通,2:GALLARIA」を「申請者共通,GALLARIA」にして返却
-                        retureValue = Common.Constants.Define.GetLifeCycleName(dr[LIFE_CYCLE_TYPE].ToString());
+                        retureValue = Define.GetLifeCycleName(dr[LIFE_CYCLE_TYPE].ToString());
                         break;
                 }
             }

@@ -28,7 +28,7 @@ namespace lanvaRen.Tool.Repositories
             var condi = new DBConditionList()
             {
                 // コード
-                { "CODE_ID", ValidationResult.ID }
+                { "CODE_ID", lanvaRen.Common.Constants.ValidationResult.ID }
             };
 
             // 必要な項目のみ取得

@@ -5,8 +5,6 @@ using System.Text;
 using CsvHelper;
 using CsvHelper.Configuration;
 using lanvaRen.Common.Constants;
-using lanvaRen.Common.Constants.Extensions;
-using lanvaRen.Validator.Config;
 using lanvaRen.Validator.Result;
 using log4net;
 using RazorEngine.Configuration;

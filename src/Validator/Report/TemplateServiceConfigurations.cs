@@ -1,7 +1,7 @@
 using RazorEngine.Compilation;
 using RazorEngine.Compilation.ReferenceResolver;
 using RazorEngine.Configuration;
-using RazorEngine.Language;
+using RazorEngine;
 using RazorEngine.Templating;
 using RazorEngine.Text;
 using System.Collections.Generic;

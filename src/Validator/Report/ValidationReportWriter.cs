@@ -5,7 +5,6 @@ using lanvaRen.DB.BaseDAO.DB;
 using lanvaRen.DB.Commons;
 using lanvaRen.DB.DAO;
 using lanvaRen.DB.Model;
-using lanvaRen.DB.Tables;
 using lanvaRen.Validator.Result;
 using lanvaRen.Validator.Report.ValidationReport;
 using log4net;

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using lanvaRen.DB.BaseDAO.DB;
-using lanvaRen.Common.Constants.Extensions;
 using lanvaRen.Validator.Report.EctdStructureReport;
 using lanvaRen.Validator.Result;
 using lanvaRen.Validator.XmlControl.XmlData.Model.DTO;

@@ -7,7 +7,7 @@ using lanvaRen.DB.Extend.Model;
 using lanvaRen.Validator.ValidateControl.Model;
 using lanvaRen.Validator.XmlControl.XmlData.Model.DTO;
 using log4net;
-using ValidationLib;
+using static lanvaRen.Validator.ValidationLib;
 
 namespace lanvaRen.Validator.ValidateControl
 {

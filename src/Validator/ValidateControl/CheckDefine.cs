@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using lanvaRen.Common.Constants;
+using CV = lanvaRen.Common.Constants.CV;
 
 namespace lanvaRen.Validator.ValidateControl
 {
@@ -42,6 +43,16 @@ namespace lanvaRen.Validator.ValidateControl
         /// 文字列区切り文字
         /// </summary>
         public const string CommaSeparator = ",";
+
+        /// <summary>
+        /// 文字列区切り文字（char）
+        /// </summary>
+        public const char SeparaterComma = ',';
+
+        /// <summary>
+        /// ルール検索条件：マージ対象の提出単位数
+        /// </summary>
+        public const int RuleSearchCondition2 = 2;
 
         /// <summary>
         /// 提出単位情報XMLファイル名

@@ -9,8 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Xml;
-using ValidationLib;
-using static lanvaRen.Common.Constants.ValidateConstants;
+using static lanvaRen.Validator.ValidationLib;
 
 namespace lanvaRen.Validator.ValidateControl
 {

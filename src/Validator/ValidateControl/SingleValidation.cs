@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Xml;
-using ValidationLib;
+using static lanvaRen.Validator.ValidationLib;
 
 namespace lanvaRen.Validator.ValidateControl
 {
@@ -151,7 +151,7 @@ namespace lanvaRen.Validator.ValidateControl
                 {
                     // Merges the history onto a copy of the latest unit; both are copied first so
                     // that merging never changes the loaded collection or MergeDto.
-                    lastControlDto = CheckPreparation.MergeEach(new List<SubmissionUnitXmlDto> { validationCommonProcess.MergeDto.DeepCopy(), XmlCollection.SubmissionUnitXmlDtoList.Last<SubmissionUnitXmlDto>().DeepCopy() }, new SubmissionUnitXmlDto(), 0);
+                    lastControlDto = CheckPreparation.MergeEach(new List<SubmissionUnitXmlDto> { validationCommonProcess.MergeDto.DeepCopy(), XmlCollection.SubmissionUnitXmlDtoList.Last<SubmissionUnitXmlDto>().DeepCopy() }, new SubmissionUnitXmlDto(), 0, 2);
                 }
                 // 戻り値セット
                 Logger?.Info("end");

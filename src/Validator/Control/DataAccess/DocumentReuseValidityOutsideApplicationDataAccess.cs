@@ -148,7 +148,7 @@ namespace lanvaRen.Validator.Control.DataAccess
             // existing.
             return latestDocumentDAO.SelectAll(new DBConditionList
             {
-                { lanvaRen.Version4.Common.Element.DOCUMENT_ID, Operator.Eq, referenceId }
+                { LatestDocumentDAO.DOCUMENT_ID, Operator.Eq, referenceId }
             }, null).Count > 0;
         }
     }

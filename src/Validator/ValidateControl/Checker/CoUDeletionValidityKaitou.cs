@@ -5,7 +5,6 @@ using lanvaRen.Validator.ValidateControl.Model;
 using lanvaRen.Validator.ValidateControl.Util;
 using lanvaRen.Validator.XmlControl.XmlData.Model.DTO;
 using lanvaRen.DB.Extend.Model;
-using lanvaRen.Validator.ValidateControl.Exception;
 
 namespace lanvaRen.Validator.ValidateControl.Checker
 {

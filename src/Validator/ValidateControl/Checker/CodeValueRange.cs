@@ -1,4 +1,3 @@
-using lanvaRen.Validator.Type;
 using lanvaRen.Validator.Control.DataAccess;
 using lanvaRen.Validator.ValidateControl.Model;
 using lanvaRen.Validator.ValidateControl.Util;

@@ -5,7 +5,6 @@ using System.Text;
 using lanvaRen.Validator.ValidateControl.Model;
 using lanvaRen.Validator.ValidateControl.Util;
 using lanvaRen.DB.Extend.Model;
-using lanvaRen.Validator.ValidateControl.Exception;
 using System.IO;
 
 namespace lanvaRen.Validator.ValidateControl.Checker

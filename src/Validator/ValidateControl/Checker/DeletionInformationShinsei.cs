@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using lanvaRen.Validator.ValidateControl.Model;
-using lanvaRen.Validator.Type;
 using lanvaRen.Validator.Properties;
 using lanvaRen.Validator.XmlControl.XmlData.Model.DTO;
 

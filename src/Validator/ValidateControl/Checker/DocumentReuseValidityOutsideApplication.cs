@@ -90,7 +90,7 @@ namespace lanvaRen.Validator.ValidateControl.Checker
                 {
                     // A deep copy is kept so that later steps work on data detached from the
                     // shared XML collection.
-                    targetCoUList.Add(DataCopy.DeepCopy(targetCou));
+                    targetCoUList.Add(targetCou.DeepCopy());
                 }
             }
 

@@ -1,6 +1,7 @@
 using lanvaRen.Validator.Properties;
 using lanvaRen.Validator.ValidateControl.Model;
 using lanvaRen.Common.Constants;
+using CV = lanvaRen.Common.Constants.CV;
 using lanvaRen.Validator.ValidateControl.Util;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Linq;
 using lanvaRen.Common.Models;
 using lanvaRen.Common.Repositories;
 using lanvaRen.Validator.Properties;
-using lanvaRen.Validator.Type;
 using lanvaRen.Validator.ValidateControl.Model;
 using lanvaRen.Validator.ValidateControl.Util;
 using lanvaRen.Validator.XmlControl.XmlData.Model.DTO;

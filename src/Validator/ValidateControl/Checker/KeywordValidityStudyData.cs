@@ -1,5 +1,4 @@
 using lanvaRen.DB.Extend.Model;
-using lanvaRen.Validator.Type;
 using lanvaRen.Validator.Control.DataAccess;
 using lanvaRen.Validator.ValidateControl.Model;
 using lanvaRen.Validator.ValidateControl.Util;

@@ -1,5 +1,4 @@
 using lanvaRen.Validator.Properties;
-using lanvaRen.Validator.Type;
 using lanvaRen.Validator.ValidateControl.Model;
 using lanvaRen.Validator.ValidateControl.Util;
 using System.Collections.Generic;

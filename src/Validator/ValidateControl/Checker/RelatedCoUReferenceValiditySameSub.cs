@@ -6,7 +6,6 @@ using lanvaRen.Validator.ValidateControl.Model;
 using lanvaRen.Validator.ValidateControl.Util;
 using lanvaRen.Validator.Properties;
 using lanvaRen.DB.Extend.Model;
-using lanvaRen.Validator.ValidateControl.Exception;
 
 namespace lanvaRen.Validator.ValidateControl.Checker
 {

@@ -9,7 +9,7 @@ using log4net;
 
 namespace lanvaRen.Validator.ValidateControl.Util
 {
-    public class CheckPreparation
+    public static class CheckPreparation
     {
         private static readonly string UPDATE_ON = "R";
 
@@ -64,7 +64,7 @@ namespace lanvaRen.Validator.ValidateControl.Util
         /// Recursively folds units index+1 onward into mergeDto. With no units, the empty mergeDto
         /// comes back; with one unit, that unit itself, uncopied.
         /// </summary>
-        public static SubmissionUnitXmlDto MergeEach(List<SubmissionUnitXmlDto> submissionUnitList, SubmissionUnitXmlDto mergeDto, int index, int length)
+        public static SubmissionUnitXmlDto MergeEach(this List<SubmissionUnitXmlDto> submissionUnitList, SubmissionUnitXmlDto mergeDto, int index, int length)
         {
             if (length == 0)
             {

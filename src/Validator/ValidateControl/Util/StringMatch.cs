@@ -6,7 +6,7 @@ namespace lanvaRen.Validator.ValidateControl.Util
         /// ターゲットとコンパリソンでマッチ要求に合致しているかのチェックのかーぱーです
         /// </summary>
         /// <returns>Yesの場合　完全一致チェック　Noの場合は部分一致チェック(対象文字列に"target"が含まれているかを判定)</returns>
-        public static bool GetPerfectOrPartialMatch(string target, string comparison, string matchType)
+        public static bool GetPerfectOrPartialMatch(this string target, string comparison, string matchType)
         {
             // comparison is a comma-separated list; any single match returns true.
             if (target == null) return false;

@@ -22,7 +22,7 @@ namespace lanvaRen.Validator.XmlControl.Extend.XmlRWExt
         /// <param name="validateEvent">検証イベントハンドラ（デリゲート）</param>
         /// <param name="isAck">判定結果のXMLならtrue,通常のXMLならfalse</param>
         /// <returns>検証付きXMLネームスペース定義情報付きXMLリーダー</returns>
-        public static XmlReader GetXmlReaderWithValidate(string xmlFilePath, ValidationEventHandler validateEvent, bool isAck = false)
+        public static XmlReader GetXmlReaderWithValidate(this string xmlFilePath, ValidationEventHandler validateEvent, bool isAck = false)
         {
             var setting = new XmlReaderSettings();
 

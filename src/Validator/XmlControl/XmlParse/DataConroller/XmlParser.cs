@@ -4,7 +4,6 @@ using System.Xml;
 using lanvaRen.Validator.XmlControl;
 using lanvaRen.Validator.XmlControl.Config;
 using lanvaRen.Validator.XmlControl.XmlData.Model;
-using lanvaRen.Validator.Common;
 using lanvaRen.Validator.XmlControl.XmlData.Model.DTO;
 using lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Parser;
 using log4net.Core;

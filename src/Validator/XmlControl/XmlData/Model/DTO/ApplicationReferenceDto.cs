@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using lanvaRen.Validator.XmlControl.ZipModel;
 using lanvaRen.Validator.XmlControl.XmlData.DataTemplate;
 
 namespace lanvaRen.Validator.XmlControl.XmlData.Model.DTO

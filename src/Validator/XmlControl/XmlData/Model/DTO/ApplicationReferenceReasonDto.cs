@@ -1,5 +1,4 @@
 using System;
-using lanvaRen.Validator.XmlControl.ZipModel;
 using lanvaRen.Validator.XmlControl.XmlData.DataTemplate;
 
 namespace lanvaRen.Validator.XmlControl.XmlData.Model.DTO

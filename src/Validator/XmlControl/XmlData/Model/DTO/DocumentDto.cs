@@ -1,7 +1,6 @@
 using System;
 using lanvaRen.Validator.XmlControl.XmlData;
 using lanvaRen.Validator.XmlControl.XmlData.DataTemplate;
-using lanvaRen.Validator.XmlControl.XmlData.XmlMovement;
 
 namespace lanvaRen.Validator.XmlControl.XmlData.Model.DTO
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using lanvaRen.Validator.XmlControl.XmlData;
 using lanvaRen.Validator.XmlControl.XmlData.DataTemplate;
-using lanvaRen.Validator.XmlControl.XmlData.XmlMovement.Write;
 
 namespace lanvaRen.Validator.XmlControl.XmlData.Model.DTO
 {

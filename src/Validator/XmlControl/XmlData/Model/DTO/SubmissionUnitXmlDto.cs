@@ -91,7 +91,7 @@ namespace lanvaRen.Validator.XmlControl.XmlData.Model.DTO
         /// </summary>
         /// <param name="parentModel">親モデル</param>
         /// <param name="junjoBango">データテンプレートの濫用使いを区別するための、Scopeの添え字</param>
-        public SubmissionUnitXmlDto(ModelBase parentModel, int junjoBango = 0)
+        public SubmissionUnitXmlDto(ModelBase parentModel = null, int junjoBango = 0)
             : base(parentModel, junjoBango)
         {
             // Every member is created here, so a fresh instance never holds null templates or

@@ -6,7 +6,6 @@ using System.Xml.XPath;
 using lanvaRen.Validator.XmlControl.Config;
 using lanvaRen.Validator.XmlControl.XmlData.Model;
 using lanvaRen.Validator.XmlControl.XmlData.Model.DTO;
-using lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Logging;
 using lanvaRen.Validator.XmlControl.XmlData.DataTemplate;
 using lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Model;
 
