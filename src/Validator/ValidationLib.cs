@@ -85,6 +85,7 @@ namespace lanvaRen.Validator
                 {
                     // 処理が中断された
                     logger?.Error($"全バリデーション中断 eCTD受付番号：{ectdNumber} 提出連続番号：{sequenceNumber} 連番：{sequence}", e);
+                    cancellationTokenSource = null;
                     return null;
                 }
             }

@@ -112,7 +112,7 @@ namespace lanvaRen.Validator.ValidateControl
                 //チェック結果情報の作成
                 var validationResultDto = new ValidationResultDto() { SequenceNumber = SubmissionSerialNumber, ErrorInfoList = new List<ErrorInfoDto>() };
                 //単体チェック時のプログレスバー用設定値。
-                var allCheckNum = CheckDefine.HonFuncType.Values.Distinct().Count() + 1;
+                var allCheckNum = CheckDefine.HonFuncType.Count;
                 // Starts at 1, so the first stage is already shown as step one when it begins.
                 var nowCheckNum = 1;
 

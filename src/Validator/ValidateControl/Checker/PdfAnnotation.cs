@@ -105,9 +105,8 @@ namespace lanvaRen.Validator.ValidateControl.Checker
             AcroPDDoc pdfDoc = null;
             try
             {
-                // Acrobat's document object is created by CLSID through COM, so Acrobat must be
-                // installed on the machine.
-                pdfDoc = (AcroPDDoc)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("FF76CB60-2E68-101B-B02E-04021C009402")));
+                // Acrobat's document object (its COM class through the interop on Windows).
+                pdfDoc = new AcroPDDoc();
                 pdfDoc.Open(fileinfo.FullName);
 
                 //ログはサブフォルダも対象に行うため提出単位以下のフォルダパスでログ出力
