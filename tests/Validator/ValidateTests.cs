@@ -16,14 +16,24 @@ namespace lanvaRen.Tests.Validator
     {
         private static readonly string PdfFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "pdf");
 
-        /// <summary>Validates sequence 2 of the sample as the Tool's CallValidation does (Windows-style sequence path, no outer check).</summary>
-        private static TotalValidationResult Validate(ValidationLib lib, TestDatabase db, string ectdFolder, bool doPdfCheck = false, ValidationLib.OnValidationProgressChangeHandler progress = null)
+        /// <summary>Validates sequence 2 of the sample copy as the Tool's CallValidation does: the sequence folder
+        /// as a Windows path for both roots, no outer check.</summary>
+        private static TotalValidationResult Validate(ValidationLib lib, TestDatabase db, string ectdFolder, bool doPdfCheck, ConcurrentQueue<int> percents = null)
         {
             var root = ectdFolder.Replace('/', '\\') + "\\2";
-            return lib.Validate(Path.GetFileName(ectdFolder), 2, 2, BusinessType.NewDrug, DateTime.Today, DateTime.Now, db.Access, root, root, progress, doPdfCheck, false);
+            // Percent as the Tool's MainWindow.Report computes it.
+            ValidationLib.OnValidationProgressChangeHandler progress = (total, done, message) => percents?.Enqueue((int)((double)done / total * 100));
+            return lib.Validate(Sample.EctdNumber, 2, 2, BusinessType.NewDrug, DateTime.Today, DateTime.Now, db.Access, root, root, progress, doPdfCheck, false);
         }
 
-        /// <summary>Messages of the results of every rule run by the given checker class.</summary>
+        /// <summary>Waits for the progress reports (raised on the thread pool) to reach 100 %; none may pass it.</summary>
+        private static void AssertProgressEnds(ConcurrentQueue<int> percents)
+        {
+            SpinWait.SpinUntil(() => percents.Contains(100), 5000);
+            Assert.Equal(100, percents.Max());
+        }
+
+        /// <summary>Messages of the results of the rules run by the given checker class.</summary>
         private static List<string> Messages(TotalValidationResult result, string checker)
         {
             var ids = result.CheckRuleInfoList.Where(r => r.CheckFuncClass == checker).Select(r => r.CheckRuleID).ToList();
@@ -31,92 +41,103 @@ namespace lanvaRen.Tests.Validator
             return result.ValidationResult.ErrorInfoList.Where(e => ids.Contains(e.CheckRuleID)).SelectMany(e => e.ErrorMessage).ToList();
         }
 
-        private static XmlNamespaceManager Ns(XmlDocument xml)
+        /// <summary>Runs a test on a fresh copy of the database and of the sample (its eCTD-number folder).</summary>
+        private static void WithSample(Action<TestDatabase, string> test)
+        {
+            var ectdFolder = Sample.Copy();
+            try
+            {
+                using (var db = TestDatabase.Create())
+                {
+                    test(db, ectdFolder);
+                }
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(ectdFolder), true);
+            }
+        }
+
+        private static IEnumerable<string> Values(XmlDocument xml, string xpath)
         {
             var ns = new XmlNamespaceManager(xml.NameTable);
             ns.AddNamespace("ns", "urn:hl7-org:v3");
-            return ns;
+            return xml.SelectNodes(xpath, ns).Cast<XmlNode>().Select(n => n.Value);
         }
 
         [Fact]
         public void ValidSubmissionPassesAndBrokenSequenceIsReported()
         {
-            using (var db = TestDatabase.Create())
-            using (var sample = Sample.Create())
+            WithSample((db, ectdFolder) =>
             {
-                var reports = new ConcurrentQueue<int>();
-                var result = Validate(new ValidationLib(), db, sample.EctdFolder, progress: (total, done, message) => reports.Enqueue((int)((double)done / total * 100)));
+                var percents = new ConcurrentQueue<int>();
+                var result = Validate(new ValidationLib(), db, ectdFolder, false, percents);
 
                 Assert.NotNull(result);
+                Assert.NotEmpty(result.ValidationResult.ErrorInfoList);
                 Assert.DoesNotContain(result.ValidationResult.ErrorInfoList, e => e.ErrorType == ValidationResult.NG || e.ErrorType == ValidationResult.Error);
-                Assert.Contains(result.ValidationResult.ErrorInfoList, e => e.ErrorType == ValidationResult.OK);
+                AssertProgressEnds(percents);
 
-                // The parsed last unit holds what sequence 2's XML says.
+                // The last unit holds what sequence 2's XML says; the merged state has sequence 1's replaced CoU suspended.
                 var xml = new XmlDocument();
-                xml.Load(Path.Combine(sample.EctdFolder, "2", "submissionunit.xml"));
-                var ns = Ns(xml);
-                var last = result.XmlCollection.SubmissionUnitXmlDtoList.Last();
+                xml.Load(Path.Combine(ectdFolder, "2", "submissionunit.xml"));
                 Assert.Equal(2, result.XmlCollection.SubmissionUnitXmlDtoList.Count);
+                var last = result.XmlCollection.SubmissionUnitXmlDtoList.Last();
                 Assert.False(last.IsDummy);
-                Assert.Equal(xml.SelectSingleNode("//ns:submissionUnit/ns:id/@root", ns).Value, last.SubmissionUnitId.DataValue);
-                Assert.Equal(xml.SelectNodes("//ns:contextOfUse/ns:id/@root", ns).Cast<XmlNode>().Select(n => n.Value), last.CoUList.Select(c => c.CoUId.DataValue));
-                Assert.Equal(xml.SelectNodes("//ns:document/ns:id/@root", ns).Cast<XmlNode>().Select(n => n.Value), last.DocumentList.Select(d => d.DocumentId.DataValue));
-                Assert.Equal(xml.SelectNodes("//ns:document/ns:text/ns:reference/@value", ns).Cast<XmlNode>().Select(n => n.Value), last.DocumentList.Select(d => d.DocumentPath.DataValue));
-
-                // The Tool shows done*100/total: it reaches 100 and never passes it.
-                SpinWait.SpinUntil(() => reports.Contains(100), 5000);
-                Assert.Equal(100, reports.Max());
+                Assert.Equal(Values(xml, "//ns:submissionUnit/ns:id/@root"), new[] { last.SubmissionUnitId.DataValue });
+                Assert.Equal(Values(xml, "//ns:contextOfUse/ns:id/@root"), last.CoUList.Select(c => c.CoUId.DataValue));
+                Assert.Equal(Values(xml, "//ns:contextOfUse/ns:derivedFrom/ns:documentReference/ns:id/@root"), last.CoUList.Select(c => c.ReferenceId.DataValue));
+                Assert.Equal(Values(xml, "//ns:document/ns:id/@root"), last.DocumentList.Select(d => d.DocumentId.DataValue));
+                Assert.Equal(Values(xml, "//ns:document/ns:text/ns:reference/@value"), last.DocumentList.Select(d => d.DocumentPath.DataValue));
+                var replaced = Values(xml, "//ns:replacementOf/ns:relatedContextOfUse/ns:id/@root").Single();
+                Assert.Equal("suspended", result.LatestMergedSubmissionUnit.CoUList.Single(c => c.CoUId.DataValue == replaced).CoUStatus.DataValue);
 
                 // Sequence 2 broken: one referenced file removed, another changed after its checksum was taken.
-                var docs = last.DocumentList.Where(d => !d.DocumentPath.DataValue.StartsWith("..")).ToList();
-                var missing = docs[0];
-                var changed = docs[1];
-                File.Delete(Path.Combine(sample.EctdFolder, "2", missing.DocumentPath.DataValue));
-                File.AppendAllText(Path.Combine(sample.EctdFolder, "2", changed.DocumentPath.DataValue), " ");
+                var missing = last.DocumentList[0];
+                var changed = last.DocumentList[1];
+                File.Delete(Path.Combine(ectdFolder, "2", missing.DocumentPath.DataValue));
+                File.AppendAllText(Path.Combine(ectdFolder, "2", changed.DocumentPath.DataValue), " ");
 
-                var broken = Validate(new ValidationLib(), db, sample.EctdFolder);
+                var broken = Validate(new ValidationLib(), db, ectdFolder, false);
 
                 Assert.NotNull(broken);
-                Assert.Contains(Messages(broken, "FolderFileExistence"), m => m.Contains(missing.DocumentId.DataValue));
-                var checksum = Assert.Single(Messages(broken, "ChecksumDocument"));
-                Assert.Contains(changed.DocumentId.DataValue, checksum);
-            }
+                Assert.Contains(missing.DocumentId.DataValue, Assert.Single(Messages(broken, "FolderFileExistence")));
+                Assert.Contains(changed.DocumentId.DataValue, Assert.Single(Messages(broken, "ChecksumDocument")));
+            });
         }
 
         [Fact]
-        public void PdfCheckReportsAnnotatedPdfOnly()
+        public void PdfCheckReportsAnnotatedPdfAndNotLinksOnly()
         {
-            using (var db = TestDatabase.Create())
-            using (var sample = Sample.Create())
+            WithSample((db, ectdFolder) =>
             {
-                var pdfs = Directory.GetFiles(Path.Combine(sample.EctdFolder, "2"), "*.pdf", SearchOption.AllDirectories);
-                File.Copy(Path.Combine(PdfFolder, "annotated.pdf"), pdfs[0], true);
-                File.Copy(Path.Combine(PdfFolder, "links.pdf"), pdfs[1], true);
-                var reports = new ConcurrentQueue<int>();
+                // The sample's two PDFs of sequence 2 replaced: the checksums no longer match, only the PDF finding counts here.
+                File.Copy(Path.Combine(PdfFolder, "annotated.pdf"), Path.Combine(ectdFolder, "2", "m1", "jp", "cover.pdf"), true);
+                File.Copy(Path.Combine(PdfFolder, "links.pdf"), Path.Combine(ectdFolder, "2", "m2", "23-qos", "qos.pdf"), true);
+                var percents = new ConcurrentQueue<int>();
 
-                var result = Validate(new ValidationLib(), db, sample.EctdFolder, true, (total, done, message) => reports.Enqueue((int)((double)done / total * 100)));
+                var result = Validate(new ValidationLib(), db, ectdFolder, true, percents);
 
                 Assert.NotNull(result);
-                var found = Assert.Single(Messages(result, "PdfAnnotation"));
-                Assert.Contains(Path.GetFileName(pdfs[0]), found);
-                SpinWait.SpinUntil(() => reports.Contains(100), 5000);
-                Assert.Equal(100, reports.Max());
-            }
+                Assert.Contains(Path.Combine("m1", "jp", "cover.pdf"), Assert.Single(Messages(result, "PdfAnnotation")));
+                AssertProgressEnds(percents);
+            });
         }
 
         [Fact]
-        public void CancelDuringRunReturnsNull()
+        public void CancelDuringRunReturnsNullAndLaterCancelDoesNotThrow()
         {
-            using (var db = TestDatabase.Create())
-            using (var sample = Sample.Create())
+            WithSample((db, ectdFolder) =>
             {
                 var lib = new ValidationLib();
-                // The rule lookup logs its SQL on the validating thread, before any rule runs.
-                db.Access.Log = _ => lib.Cancel();
+                var cancelled = false;
+                // The rule lookup logs its SQL on the validating threads, before any rule runs.
+                db.Access.Log = _ => { lib.Cancel(); cancelled = true; };
 
-                Assert.Null(Validate(lib, db, sample.EctdFolder));
+                Assert.Null(Validate(lib, db, ectdFolder, true));
+                Assert.True(cancelled);
                 lib.Cancel();
-            }
+            });
         }
     }
 }
