@@ -8,7 +8,8 @@ using System.Dynamic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
+using System.Text.Encodings.Web;
+using System.Text.Unicode;
 using Microsoft.CodeAnalysis;
 using RazorEngine.Compilation;
 using RazorEngine.Configuration;
@@ -71,12 +72,17 @@ namespace RazorEngine.Templating
 
         public string RunCompile(string templateSource, string name, Type modelType, object model)
         {
-            return engine.CompileRenderStringAsync(name, templateSource, ToExpando(model)).GetAwaiter().GetResult();
+            // As RazorEngine does, HTML encoding escapes markup only and leaves Japanese text as it is
+            // (RazorLight's default encoder writes every non-ASCII character as a numeric reference).
+            engine.Handler.Options.DynamicTemplates[name] = templateSource;
+            var page = (TemplatePageBase)engine.CompileTemplateAsync(name).GetAwaiter().GetResult();
+            page.HtmlEncoder = HtmlEncoder.Create(UnicodeRanges.All);
+            return engine.RenderTemplateAsync(page, ToExpando(model)).GetAwaiter().GetResult();
         }
 
         /// <summary>
-        /// The writers pass anonymous types, which are internal to their assembly and so unreadable
-        /// from the compiled template: they are handed on as ExpandoObjects, lists included.
+        /// The writers pass anonymous types and internal classes, which are unreadable from the
+        /// compiled template: they are handed on as ExpandoObjects, lists included.
         /// </summary>
         private static object ToExpando(object value)
         {
@@ -85,7 +91,7 @@ namespace RazorEngine.Templating
                 return value;
             }
             var type = value.GetType();
-            if (type.IsDefined(typeof(CompilerGeneratedAttribute), false) && type.Name.Contains("AnonymousType"))
+            if (!type.IsVisible && !(value is IEnumerable))
             {
                 IDictionary<string, object> expando = new ExpandoObject();
                 foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
