@@ -15,12 +15,12 @@ namespace lanvaRen.Tests.DB
             using (var db = TestDatabase.Create())
             {
                 var dao = new GenericCodeDAO(db.Access);
-                dao.Insert(new MGenericCode { CodeId = "CEV40001", CodeValue = "1", CodeName = "全量", SortOrder = 1 });
-                dao.Insert(new MGenericCode { CodeId = "CEV40001", CodeValue = "2", CodeName = "最新分", SortOrder = 2 });
+                dao.Insert(new MGenericCode { CodeId = "CEV40003", CodeValue = "1", CodeName = "初版", SortOrder = 1 });
+                dao.Insert(new MGenericCode { CodeId = "CEV40003", CodeValue = "2", CodeName = "改訂", SortOrder = 2 });
 
-                var rows = dao.SelectAll(new DBConditionList { { GenericCodeDAO.CODE_ID, "CEV40001" } }, null);
+                var rows = dao.SelectAll(new DBConditionList { { GenericCodeDAO.CODE_ID, "CEV40003" } }, null);
 
-                Assert.Equal(new[] { "全量", "最新分" }, rows.OrderBy(r => r.SortOrder).Select(r => r.CodeName));
+                Assert.Equal(new[] { "初版", "改訂" }, rows.OrderBy(r => r.SortOrder).Select(r => r.CodeName));
             }
         }
     }
