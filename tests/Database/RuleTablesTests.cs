@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Text;
 using lanvaRen.Common.Constants;
+using lanvaRen.Tool.Models.DbReplace;
 using lanvaRen.Validator.Control.DataAccess;
 using lanvaRen.Validator.ValidateControl;
 using Xunit;
@@ -53,6 +57,34 @@ namespace lanvaRen.Tests.Database
                 var withOuter = new CheckRuleDataAccess(db.Access).SelectCheckRuleHonCheck(DateTime.Today, "2", "jp_initial_a", "jp_ctd", false, true, BusinessType.NewDrug);
                 Assert.Equal(new[] { "submissionunit.xml", "sha256.txt" }, withOuter.Single(r => r.CheckFuncClass == "ChecksumSubmissionUnit").CheckRuleParameterDtoList.Select(p => p.Parameter));
                 Assert.Subset(new HashSet<string>(withOuter.Select(r => r.CheckFuncClass)), new HashSet<string>(OuterApCheckers));
+            }
+        }
+
+        [Fact]
+        public void RuleFromSettingsUpdateWithoutFlagsRunsInTheTool()
+        {
+            using (var db = TestDatabase.Create())
+            using (var zip = new MemoryStream())
+            {
+                // A check_rule.csv row that leaves every flag empty, as the settings-data update reads it.
+                using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+                using (var writer = new StreamWriter(archive.CreateEntry("check_rule.csv").Open(), Encoding.GetEncoding("SHIFT_JIS")))
+                {
+                    writer.WriteLine(string.Join(",", Enumerable.Range(0, 29).Select(i => "c" + i)));
+                    writer.WriteLine("26,26,EV4-0026,26,,フォルダ,空フォルダ,,,,0,0" + new string(',', 17));
+                }
+                using (var archive = new ZipArchive(zip, ZipArchiveMode.Read))
+                {
+                    new ReplaceDbCheckRule().UpdateDb(archive.GetEntry("check_rule.csv"), db.Access);
+                }
+
+                foreach (var reception in new[] { "1", "2" })
+                foreach (var ectdType in new[] { "jp_initial_a", "jp_initial_b", "jp_initial_c" })
+                foreach (var lifeCycle in new[] { "jp_ctd", "jp_response" })
+                {
+                    var rules = new CheckRuleDataAccess(db.Access).SelectCheckRuleHonCheck(DateTime.Today, reception, ectdType, lifeCycle, false, false, BusinessType.NewDrug);
+                    Assert.Equal("EmptyFolder", Assert.Single(rules).CheckFuncClass);
+                }
             }
         }
     }
