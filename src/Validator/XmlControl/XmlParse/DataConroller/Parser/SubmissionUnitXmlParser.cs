@@ -33,8 +33,7 @@ namespace lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Parser
         private SubmissionParser SubmissionParser { get; }
 
         /// <summary>
-        /// Logger defaults to null and there is no fallback, so Parse and the validation handler
-        /// throw NullReferenceException unless a logger is passed to the constructor.
+        /// Logger defaults to null; every log call is skipped without one.
         /// </summary>
         private ILog Logger { get; }
         public XmlDocument ParseXmlInstance { get; private set; }
@@ -58,7 +57,7 @@ namespace lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Parser
         protected void Settings_ValidationEventHandler(object sender, ValidationEventArgs e)
         {
             // エラーメッセージに追加
-            Logger.InfoFormat("Validation Error: {0}",e.Message);
+            Logger?.InfoFormat("Validation Error: {0}",e.Message);
             // Collects schema validation errors instead of throwing, so Parse can finish mapping
             // and report every error at once.
             ErrorMessageList.Add(e.Message);
@@ -73,7 +72,7 @@ namespace lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Parser
             int result = 0;
             // Reset before anything else so the validation callback always has a list to add to.
             ErrorMessageList = new List<string>();
-            Logger.Info("xmlPath:" + xmlPath);
+            Logger?.Info("xmlPath:" + xmlPath);
             try
             {
                 var xmlInfo = new FileInfo(xmlPath);
@@ -95,7 +94,7 @@ namespace lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Parser
                     ParseXmlInstance = doc;
 
 
-                    Logger.Info("パース開始");
+                    Logger?.Info("パース開始");
 
                     // A second, validating read of the same file fills ErrorMessageList through
                     // the handler; both the raw and the validated navigators are passed down so
@@ -118,12 +117,12 @@ namespace lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Parser
                         // mapping succeeded.
                         if (result != 0 || ErrorMessageList.Count != 0)
                         {
-                            Logger.Info(string.Format("return {0}",1));
+                            Logger?.Info(string.Format("return {0}",1));
                             return 1;
                         }
                         else
                         {
-                            Logger.Info(string.Format("return {0}", result));
+                            Logger?.Info(string.Format("return {0}", result));
                             return result;
                         }
                     }
@@ -133,7 +132,7 @@ namespace lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Parser
             {
                 // Any exception, such as malformed XML or an I/O failure, is logged and turned
                 // into 1; ParseResult may then hold a partly filled DTO.
-                Logger.Error(e);
+                Logger?.Error(e);
                 return 1;
             }
         }
