@@ -42,8 +42,8 @@ namespace lanvaRen.Validator.Report
             var model = new
             {
                 CreateDate = $"{totalValidationResult.ImportStartTime:yyyy/MM/dd HH:mm}", // 出力日時
-                ValidationBaseDate = $"{totalValidationResult.StartDate:yyyy/MM/dd}",             // バリデーション基準日
-                BaseDate = $"{totalValidationResult.ValidationBaseDate:yyyy/MM/dd}",              // テーブル基準日
+                ValidationBaseDate = $"{totalValidationResult.ValidationBaseDate:yyyy/MM/dd}",    // バリデーション基準日
+                BaseDate = $"{totalValidationResult.StartDate:yyyy/MM/dd}",                       // テーブル基準日
                 EctdId = totalValidationResult.EctdNumber,                                        // eCTD番号
                 RevisionNo = totalValidationResult.SequenceNumber,                                // シーケンス番号
                 LifeCycle = LifeCycleMap.GetName(lifeCycle),                                      // ライフサイクル
