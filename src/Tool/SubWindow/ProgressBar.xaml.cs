@@ -21,7 +21,7 @@ namespace lanvaRen.Tool.SubWindow
         /// <summary>
         /// キャンセル処理
         /// </summary>
-        public ActionCancel CancelMethod { get; set; }
+        public ActionCancel CancelMethod { get => vm.CancelMethod; set => vm.CancelMethod = value; }
 
         /// <summary>
         /// キャンセルフラグ
@@ -63,6 +63,7 @@ namespace lanvaRen.Tool.SubWindow
             // Close must be false while working, because OnClosing cancels every close until the
             // completion handler sets it.
             vm.Close = false;
+            vm.Message = message;
             vm.WorkMethod = parameter.WorkMethod;
             vm.CancelMethod = parameter.CancelMethod;
 
