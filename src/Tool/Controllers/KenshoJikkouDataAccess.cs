@@ -102,7 +102,7 @@ namespace lanvaRen.Tool.Controllers
                 new ColumnParameter("kenshoMode",DbType.AnsiStringFixedLength, model.VerficationMode),
                 new ColumnParameter("pdfCheck",DbType.AnsiStringFixedLength, model.PdfAnnotationCheck),
                 new ColumnParameter("startDate",DbType.AnsiStringFixedLength, string.Format("{0:yyyy-MM-dd HH:mm:ss.fff}", model.VerficationStartDate)),
-                new ColumnParameter("endDate",DbType.AnsiStringFixedLength, string.Format("{0:yyyy-MM-dd HH:mm:ss.fff}", model.VerficationEndDate)),
+                new ColumnParameter("enddate",DbType.AnsiStringFixedLength, string.Format("{0:yyyy-MM-dd HH:mm:ss.fff}", model.VerficationEndDate)),
                 new ColumnParameter("createUserId",DbType.AnsiStringFixedLength, Environment.UserName),
                 new ColumnParameter("createFunctionId",DbType.AnsiStringFixedLength, model.CreateFunctionId),
                 new ColumnParameter("createDate",DbType.AnsiStringFixedLength, string.Format("{0:yyyy-MM-dd HH:mm:ss.fff}", DateTime.Now))
