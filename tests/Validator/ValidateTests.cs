@@ -23,7 +23,7 @@ namespace lanvaRen.Tests.Validator
             var root = ectdFolder.Replace('/', '\\') + "\\2";
             // Percent as the Tool's MainWindow.Report computes it.
             ValidationLib.OnValidationProgressChangeHandler progress = (total, done, message) => percents?.Enqueue((int)((double)done / total * 100));
-            return lib.Validate(Sample.EctdNumber, 2, 2, BusinessType.NewDrug, DateTime.Today, DateTime.Now, db.Access, root, root, progress, doPdfCheck, false);
+            return lib.Validate(Sample.EctdNumber, 2, 2, BusinessType.NewDrug, new DateTime(2026, 4, 1), DateTime.Now, db.Access, root, root, progress, doPdfCheck, false);
         }
 
         /// <summary>Waits for the progress reports (raised on the thread pool) to reach 100 %; none may pass it.</summary>
