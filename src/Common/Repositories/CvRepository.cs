@@ -63,7 +63,7 @@ WHERE OID LIKE @CodeSystem
         return codeValue;
 
       var sql = $@"
-                SELECT TOP 1 
+                SELECT {(dbAccess.IsSqlServer ? "TOP 1" : "")} 
                   CV.OID,
                   CV_CODE.CODE_VALUE
                   {(columns?.Contains("KeywordType2") ?? true ? ", CV_CODE.KEYWORD_TYPE_2" : "")}
@@ -74,10 +74,11 @@ WHERE OID LIKE @CodeSystem
                   INNER JOIN CV_CODE
                     ON CV_CODE.CV_ID = CV.CV_ID
                 WHERE
-                  CV.OID LIKE @CodeSystem + '.%'
+                  CV.OID LIKE @CodeSystem {(dbAccess.IsSqlServer ? "+" : "||")} '.%'
                   AND CV_CODE.CODE_VALUE = @Code
                 ORDER BY 
-                  CV.GENERICODE_VERSION DESC;";
+                  CV.GENERICODE_VERSION DESC
+                {(dbAccess.IsSqlServer ? "" : "LIMIT 1")};";
 
       var cv = dbAccess.Connection.Query<dynamic>(sql, new
       {

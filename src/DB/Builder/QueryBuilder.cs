@@ -31,8 +31,7 @@ namespace lanvaRen.DB.Builder
         public int? Limit { private get; set; } = null;
 
         /// <summary>
-        /// Optional row cap written as "top N" right after "select". Null leaves it out. Limit is
-        /// never read in this method.
+        /// Optional row cap written as "top N" right after "select". Null leaves it out.
         /// </summary>
         public int? Top { private get; set; } = null;
 
@@ -94,6 +93,11 @@ namespace lanvaRen.DB.Builder
             if (conditions.Count > 0)
             {
                 sql.Append($" where {string.Join(" and ", conditions)}");
+            }
+
+            if (Limit != null)
+            {
+                sql.Append($" limit {Limit}");
             }
 
             return new QueryResult { Query = sql.ToString() ,Parameters = parameters};
