@@ -42,7 +42,7 @@ namespace lanvaRen.Tests.Database
                     var rules = factory.Create(DateTime.Today, reception, ectdType, lifeCycle, null, pdf, businessType);
 
                     Assert.All(rules, r => Assert.Equal(pdf, r.GetType().Name == "PdfAnnotation"));
-                    Assert.All(rules, r => Assert.Contains(r.CheckRuleInfoDto.ErrorKubun, new[] { ValidationResult.Information, ValidationResult.NG, ValidationResult.Warning }));
+                    Assert.All(rules, r => Assert.Contains(r.CheckRuleInfoDto.ErrorKubun, new[] { ValidationResult.Information, ValidationResult.NG, ValidationResult.Error }));
                     Assert.All(rules, r => Assert.True(CheckDefine.HonFuncType.ContainsKey(r.CheckRuleInfoDto.CheckFuncKubun)));
                     created.UnionWith(rules.Select(r => r.GetType().Name));
                 }

@@ -23,14 +23,14 @@ namespace lanvaRen.Tests.Report
                 using (var db = TestDatabase.Create())
                 {
                     // Sequence 2 gets a species keyword on its ich_2.3.p CoU, named in CV_CODE unlike its code, and
-                    // a (suspended) CoU whose document is not in the submission but stored for two eCTDs, so its
+                    // an active CoU whose document is not in the submission (reused, so deep-copied by its checker) but stored for two eCTDs, so its
                     // look-up must stop at one row.
                     db.Access.Connection.Execute(@"INSERT INTO CV_CODE (CV_ID, CODE_VALUE, DISPLAY_NAME) VALUES (6, 'sp-rat', 'Laboratory rat');
 INSERT INTO LATEST_DOCUMENT (DOCUMENT_ID, ECTD_NUMBER, REFERENCE_PATH) VALUES ('40000000-0000-4000-8000-000000000099', '12345678901', 'm2/24-nonclin-over/stored.pdf'), ('40000000-0000-4000-8000-000000000099', '12345678902', 'm2/24-nonclin-over/stored.pdf');");
                     var xmlPath = Path.Combine(ectdFolder, "2", "submissionunit.xml");
                     File.WriteAllText(xmlPath, File.ReadAllText(xmlPath)
                         .Replace("</referencedBy>", "</referencedBy><referencedBy typeCode=\"REFR\"><keyword classCode=\"OBS\" moodCode=\"EVN\"><code code=\"sp-rat\" codeSystem=\"2.16.840.1.113883.3.989.2.2.1.7\"/></keyword></referencedBy>")
-                        .Replace("<componentOf1 ", "<component typeCode=\"COMP\"><priorityNumber value=\"3000\"/><contextOfUse classCode=\"ACT\" moodCode=\"EVN\"><id root=\"50000000-0000-4000-8000-000000000099\"/><code code=\"ich_2.4\" codeSystem=\"2.16.840.1.113883.3.989.2.2.1.1\"/><statusCode code=\"suspended\"/>"
+                        .Replace("<componentOf1 ", "<component typeCode=\"COMP\"><priorityNumber value=\"3000\"/><contextOfUse classCode=\"ACT\" moodCode=\"EVN\"><id root=\"50000000-0000-4000-8000-000000000099\"/><code code=\"ich_2.4\" codeSystem=\"2.16.840.1.113883.3.989.2.2.1.1\"/><statusCode code=\"active\"/>"
                             + "<derivedFrom typeCode=\"DRIV\"><documentReference classCode=\"DOC\" moodCode=\"EVN\"><id root=\"40000000-0000-4000-8000-000000000099\"/></documentReference></derivedFrom></contextOfUse></component><componentOf1 "));
 
                     var lib = new ValidationLib();

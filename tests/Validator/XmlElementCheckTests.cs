@@ -48,8 +48,6 @@ namespace lanvaRen.Tests.Validator
                     new XElement(Ns + "code", new XAttribute("code", "jp_initial_x"), new XAttribute("codeSystem", "2.16.840.1.113883.3.989.5.1.3.3.1.3")))));
                 SampleRun.AddComponents(xml, SampleRun.Cou(SampleRun.Cou("50000000-0000-4000-8000-000000000009", "ich_2.3", "2.16.840.1.113883.3.989.2.2.1.1",
                     "40000000-0000-4000-8000-000000000003"), "nullified"));
-                // Text directly under the root breaks the schema.
-                root.AddFirst("stray text");
                 run.Save(2, xml);
                 var results = run.Validate();
 
@@ -68,7 +66,11 @@ namespace lanvaRen.Tests.Validator
                 SampleRun.AssertReported(results, Required2, ValidationResult.NG, "必須の要素が存在しません。（", "/ns:component[2]/ns:contextOfUse/ns:statusCode/@code）");
                 SampleRun.AssertReported(results, SpecifiedValue2, ValidationResult.NG, "値が指定値「jp_initial_a,jp_initial_b,jp_initial_c」と一致しません。");
                 SampleRun.AssertReported(results, SpecifiedValueNonEnterable, ValidationResult.NG, "入力禁止の値「nullified」");
-                SampleRun.AssertReported(results, XmlParse, ValidationResult.Warning, "XMLスキーマ検証でエラーが発生しました。（");
+
+                // Text directly under the root breaks the schema: an Error, after which no later stage runs.
+                root.AddFirst("stray text");
+                run.Save(2, xml);
+                SampleRun.AssertReported(run.Validate(), XmlParse, ValidationResult.Error, "XMLスキーマ検証でエラーが発生しました。（");
             }
         }
     }

@@ -1,7 +1,5 @@
 using System.IO;
-using System.Linq;
 using System.Runtime.Serialization;
-using lanvaRen.Validator.XmlControl.XmlData.Model;
 
 namespace lanvaRen.Validator.ValidateControl.Util
 {
@@ -16,13 +14,12 @@ namespace lanvaRen.Validator.ValidateControl.Util
         public static T DeepCopy<T>(this T src)
         {
             // A round trip through DataContractSerializer yields an object graph sharing no
-            // references with src; T must be serializable by it. A model's parent link is typed
-            // ModelBase, so the model classes are given as known types.
+            // references with src; T must be serializable by it.
             using (var memoryStream = new MemoryStream())
             {
                 // PreserveObjectReferences keeps shared and cyclic references intact in the copy.
                 var serializer = new DataContractSerializer(typeof(T),
-                    new DataContractSerializerSettings { PreserveObjectReferences = true, KnownTypes = typeof(DataCopy).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(ModelBase)) && !t.IsAbstract) });
+                    new DataContractSerializerSettings { PreserveObjectReferences = true });
                 serializer.WriteObject(memoryStream, src);
                 // Rewinding is required, or ReadObject would start at the end of the stream.
                 memoryStream.Position = 0;

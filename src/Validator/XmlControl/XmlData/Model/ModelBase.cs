@@ -8,8 +8,11 @@ namespace lanvaRen.Validator.XmlControl.XmlData.Model
     /// <summary>
     /// Base for every node in the submission model tree. Nodes are linked through ParentModel, and
     /// the walkers below find children by reading each public property through reflection.
+    /// A deep copy of any node also copies its parents up to the submission unit, so that type is
+    /// known to the serializer.
     /// </summary>
     [Serializable]
+    [System.Runtime.Serialization.KnownType(typeof(DTO.SubmissionUnitXmlDto))]
     public abstract class ModelBase
     {
         #region メンバー変数
