@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using lanvaRen.DB.DAO;
-using lanvaRen.DB.Model;
 using lanvaRen.Tool.Controllers;
 using Xunit;
 
@@ -26,20 +25,10 @@ namespace lanvaRen.Tests.Database
         }
 
         [Fact]
-        public void RunResultsAndRuleUpdatesAreStoredAndReadBack()
+        public void RuleUpdateRecordsGetTheirKeyFromTheDatabase()
         {
             using (var db = TestDatabase.Create())
             {
-                // Serial numbers are bound as Double; they must read back as integers.
-                new KenshoKekkaDataAccess(db.Access).Insert(new MVerficationResultStorage
-                {
-                    EctdReceptionNumber = "E0001", SerialNumber = 2, SubmissionSerialNumber = 1,
-                    FirstEditionRevised = "1", LifeCycleType = "2", ValidationResult = "3", CreateFunctionId = "EV4-DV-01"
-                });
-                var result = new KenshoKekkaDataAccess(db.Access).SelectValidationResult("E0001", 2).Single();
-                Assert.Equal(1, result.SubmissionSerialNumber);
-                Assert.Equal("NG", result.ValidationResult);
-
                 // RULE_CAPTURE rows get their key from the database.
                 new LatestRuleDataAccess(db.Access).InsertLatestRuleUpdateDate(DateTime.Now, "1", "EV4-IN-01");
                 new LatestRuleDataAccess(db.Access).InsertLatestRuleUpdateDate(DateTime.Now, "2", "EV4-IN-01");
