@@ -34,8 +34,8 @@ INSERT INTO LATEST_DOCUMENT (DOCUMENT_ID, ECTD_NUMBER, REFERENCE_PATH) VALUES ('
                             + "<derivedFrom typeCode=\"DRIV\"><documentReference classCode=\"DOC\" moodCode=\"EVN\"><id root=\"40000000-0000-4000-8000-000000000099\"/></documentReference></derivedFrom></contextOfUse></component><componentOf1 "));
 
                     var lib = new ValidationLib();
-                    var root = ectdFolder.Replace('/', '\\') + "\\2";
-                    var result = lib.Validate(Sample.EctdNumber, 2, 2, BusinessType.NewDrug, DateTime.Today, DateTime.Now, db.Access, root, root, null, false, false);
+                    var root = Sample.Root(ectdFolder);
+                    var result = Sample.Validate(lib, db, ectdFolder);
                     Assert.NotNull(result);
 
                     var folder = Path.Combine(work, "structure");

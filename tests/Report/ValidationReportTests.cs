@@ -24,10 +24,9 @@ namespace lanvaRen.Tests.Report
         private static TotalValidationResult ValidateAndReport(TestDatabase db, string ectdFolder, string reportFolder, bool compress)
         {
             var lib = new ValidationLib();
-            var root = ectdFolder.Replace('/', '\\') + "\\2";
-            var result = lib.Validate(Sample.EctdNumber, 2, 2, BusinessType.NewDrug, new DateTime(2026, 4, 1), DateTime.Now, db.Access, root, root, null, false, false);
+            var result = Sample.Validate(lib, db, ectdFolder);
             Assert.NotNull(result);
-            lib.OutputValidationReport(result, root, reportFolder, db.Access, null, compress);
+            lib.OutputValidationReport(result, Sample.Root(ectdFolder), reportFolder, db.Access, null, compress);
             return result;
         }
 

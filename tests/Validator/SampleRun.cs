@@ -38,13 +38,7 @@ namespace lanvaRen.Tests.Validator
         /// <summary>Copies one sequence folder to a new sequence folder.</summary>
         public void CopySequence(int from, int to)
         {
-            var source = PathOf(from.ToString());
-            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
-            {
-                var copy = PathOf(to.ToString()) + file.Substring(source.Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
+            Sample.CopyFolder(PathOf(from.ToString()), PathOf(to.ToString()));
         }
 
         /// <summary>Makes sequence 2 a response (jp_response) and copies it as sequence 3, a unit of its own coded as
@@ -154,10 +148,7 @@ namespace lanvaRen.Tests.Validator
         {
             using (var db = TestDatabase.Create())
             {
-                // The program names the sequence folder in Windows form; earlier sequences are found beside it.
-                var sequenceFolder = EctdFolder + "\\" + sequence;
-                var result = new ValidationLib(log4net.LogManager.GetLogger(typeof(SampleRun))).Validate(Sample.EctdNumber, sequence, sequence, "01", DateTime.Today, DateTime.Now,
-                    db.Access, sequenceFolder, sequenceFolder, null, doPdfCheck, false);
+                var result = Sample.Validate(new ValidationLib(log4net.LogManager.GetLogger(typeof(SampleRun))), db, EctdFolder, sequence, doPdfCheck);
                 Assert.NotNull(result);
                 return result.ValidationResult.ErrorInfoList.ToDictionary(e => e.CheckRuleID);
             }

@@ -16,14 +16,12 @@ namespace lanvaRen.Tests.Validator
     {
         private static readonly string PdfFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "pdf");
 
-        /// <summary>Validates sequence 2 of the sample copy as the Tool's CallValidation does: the sequence folder
-        /// as a Windows path for both roots, no outer check.</summary>
+        /// <summary>Validates sequence 2 of the sample copy, recording the progress percentages.</summary>
         private static TotalValidationResult Validate(ValidationLib lib, TestDatabase db, string ectdFolder, bool doPdfCheck, ConcurrentQueue<int> percents = null)
         {
-            var root = ectdFolder.Replace('/', '\\') + "\\2";
             // Percent as the Tool's MainWindow.Report computes it.
             ValidationLib.OnValidationProgressChangeHandler progress = (total, done, message) => percents?.Enqueue((int)((double)done / total * 100));
-            return lib.Validate(Sample.EctdNumber, 2, 2, BusinessType.NewDrug, new DateTime(2026, 4, 1), DateTime.Now, db.Access, root, root, progress, doPdfCheck, false);
+            return Sample.Validate(lib, db, ectdFolder, 2, doPdfCheck, progress);
         }
 
         /// <summary>Waits for the progress reports (raised on the thread pool) to reach 100 %; none may pass it.</summary>
