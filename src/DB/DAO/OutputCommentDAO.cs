@@ -168,9 +168,11 @@ namespace lanvaRen.DB.DAO
 		/// <returns>影響を受けた行数</returns> 
 		public int Delete(MOutputComment row)
 		{
-			// The condition list is empty, and the fields of the row are not used.
+			// The record is identified by both ID columns of the row.
 			var conditionList = new DBConditionList 
 			{
+				new DBCondition(OUTPUT_ID, row.OutputId),
+				new DBCondition(COMMENT_ID, row.CommentId),
 			};
 			
 			_conditionList = conditionList;
