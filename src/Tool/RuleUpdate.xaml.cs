@@ -191,6 +191,9 @@ namespace lanvaRen.Tool
             // Cleared so the result messages from CopyUpdateFile start fresh; an empty message at
             // the end means nothing was updated.
             vm.Message = String.Empty;
+            resultflg = Define.RuleUpdateOk;
+            ruleUpdateFlg = false;
+            csvFlg = false;
 
             // 設定ファイル更新
             log4net.LogicalThreadContext.Properties["Function"] = $"設定データ更新";
