@@ -154,13 +154,13 @@ namespace lanvaRen.Tool
             if (Dialog.ShowOkCancelWindowDialog("T_INF010"))
             {
                 // Closes this window, then, when there is an owner, sets the application-wide
-                // IsClosing flag before the second Close.
+                // IsClosing flag, so the owner closes itself once this dialog returns.
+                var owner = Owner;
                 Close();
-                if (Owner != null)
+                if (owner != null)
                 {
                     //メインウィンドウを閉じる
                     App.IsClosing = true;
-                    Close();
                 }
             }
 
