@@ -699,14 +699,14 @@ namespace lanvaRen.Validator.Control.DataAccess
                         SELECT *
                         FROM
                             [CHECK_RULE_PARAMETER]
-                            LEFT JOIN [RULE] AS R1 ON CHECK_RULE_PARAMETER.[CHECK_RULE_ID] = R1.ID
+                            INNER JOIN [RULE] AS R1 ON CHECK_RULE_PARAMETER.[CHECK_RULE_ID] = R1.ID
                         WHERE
                             @submissionApplicationDate BETWEEN coalesce(CHECK_RULE_PARAMETER.[EFFECTIVE_START_DATE],'1900-01-01 00:00:00.000') AND coalesce(CHECK_RULE_PARAMETER.[EFFECTIVE_END_DATE],'9999-12-31 00:00:00.000')
                         ),
                     [PARADETAIL] AS(
                         SELECT * 
                         FROM [CHECK_RULE_PARAMETER_DETAIL] 
-                        LEFT JOIN [RULE] AS R1 ON CHECK_RULE_PARAMETER_DETAIL.[CHECK_RULE_ID] = R1.ID
+                        INNER JOIN [RULE] AS R1 ON CHECK_RULE_PARAMETER_DETAIL.[CHECK_RULE_ID] = R1.ID
                         ),
                     [PRERULE] AS(
                         SELECT *
@@ -726,7 +726,7 @@ namespace lanvaRen.Validator.Control.DataAccess
                     PREPARA.[EFFECTIVE_START_DATE] AS STARTTIME
                 FROM
                     [PRECONDITION_RULE_PARAMETER] AS PREPARA
-                    LEFT JOIN [PRERULE] ON PREPARA.[PRECONDITION_RULE_ID] = PRERULE.[PRECONDITION_RULE_ID]
+                    INNER JOIN [PRERULE] ON PREPARA.[PRECONDITION_RULE_ID] = PRERULE.[PRECONDITION_RULE_ID]
                 WHERE
                     @submissionApplicationDate BETWEEN coalesce(PREPARA.[EFFECTIVE_START_DATE],'1900-01-01 00:00:00.000') AND coalesce(PREPARA.[EFFECTIVE_END_DATE],'9999-12-31 00:00:00.000')
 
@@ -736,7 +736,7 @@ namespace lanvaRen.Validator.Control.DataAccess
                     ERR.[EFFECTIVE_START_DATE] AS STARTTIME
                 FROM
                     [ERROR_CATEGORY] AS ERR
-                    LEFT JOIN [RULE] AS R1 ON ERR.[CHECK_RULE_ID] = R1.ID
+                    INNER JOIN [RULE] AS R1 ON ERR.[CHECK_RULE_ID] = R1.ID
                 WHERE
                     @submissionApplicationDate BETWEEN coalesce(ERR.[EFFECTIVE_START_DATE],'1900-01-01 00:00:00.000') AND coalesce(ERR.[EFFECTIVE_END_DATE],'9999-12-31 00:00:00.000')
 
@@ -753,7 +753,7 @@ namespace lanvaRen.Validator.Control.DataAccess
                     COM.[EFFECTIVE_START_DATE] AS STARTTIME
                 FROM
                     [COMMON_PARAMETER] AS COM
-                    LEFT JOIN [PARADETAIL] ON COM.[COMMON_PARAMETER_ID] = PARADETAIL.[COMMON_PARAMETER_ID]
+                    INNER JOIN [PARADETAIL] ON COM.[COMMON_PARAMETER_ID] = PARADETAIL.[COMMON_PARAMETER_ID]
                 WHERE
                     @submissionApplicationDate BETWEEN coalesce(COM.[EFFECTIVE_START_DATE],'1900-01-01 00:00:00.000') AND coalesce(COM.[EFFECTIVE_END_DATE],'9999-12-31 00:00:00.000')
                 ";
