@@ -107,13 +107,21 @@ namespace lanvaRen.Validator.Report
             );
 
             logger?.Info("バリデーション結果をチェック機能分類でグルーピング中...");
-            // A category code not in the fixed list gets its own category with Order int.MaxValue,
-            // so it sorts last. Each such code forms its own group, because CheckFuncCategory has
-            // no equality override and groups are keyed by reference. Those groups all share Order
-            // int.MaxValue, so their detail pages get the same file name and the last one written
-            // wins.
+            // A category code not in the fixed list gets its own category, added to the list once
+            // with the next free Order, so it sorts after the fixed ones. Later errors with the
+            // same code find that category, so each such code forms one group with its own
+            // detail page file name.
             var groupedErrorInfos = errorInfos
-                .GroupBy(errorInfo => checkFuncCategories.Find(c => c.IsMatch(errorInfo.CheckFuncKubun)) ?? new CheckFuncCategory(errorInfo.CheckFuncKubun, int.MaxValue))
+                .GroupBy(errorInfo =>
+                {
+                    var category = checkFuncCategories.Find(c => c.IsMatch(errorInfo.CheckFuncKubun));
+                    if (category == null)
+                    {
+                        category = new CheckFuncCategory(errorInfo.CheckFuncKubun, checkFuncCategories.Max(c => c.Order) + 1);
+                        checkFuncCategories.Add(category);
+                    }
+                    return category;
+                })
                 .OrderBy(grouped => grouped.Key.Order);
 
             var summaryModel = new Summary
