@@ -29,6 +29,7 @@ namespace lanvaRen.Tests.Validator
                 var unit = root.Descendants(Ns + "submissionUnit").Single();
                 var components = unit.Elements(Ns + "component").ToList();
                 root.Element(Ns + "processingCode").SetAttributeValue("code", "P");
+                root.Element(Ns + "acceptAckCode").Remove();
                 root.Add(new XElement(Ns + "respondTo"));
                 unit.Element(Ns + "componentOf1").Add(new XElement(Ns + "sequenceNumber", new XAttribute("value", "2")));
                 unit.Element(Ns + "id").Attribute("root").Remove();
@@ -52,6 +53,7 @@ namespace lanvaRen.Tests.Validator
                 var results = run.Validate();
 
                 SampleRun.AssertReported(results, MessageHeaderElement, ValidationResult.NG, "メッセージヘッダの要素が空要素ではありません。（ns:PORP_IN000001UV/ns:processingCode）");
+                SampleRun.AssertReported(results, MessageHeaderElement, ValidationResult.NG, "メッセージヘッダの要素が空要素ではありません。（ns:PORP_IN000001UV/ns:acceptAckCode）");
                 SampleRun.AssertReported(results, NonEnterable, ValidationResult.NG, "入力禁止の要素が入力されています。（/ns:PORP_IN000001UV/ns:respondTo）");
                 SampleRun.AssertReported(results, AppearanceFrequency, ValidationResult.NG, "要素の出現数（2）が規定の条件（=1）を満たしていません。");
                 SampleRun.AssertReported(results, Required, ValidationResult.NG, "必須の要素が存在しません。（", "/ns:submissionUnit/ns:id/@root）");

@@ -47,7 +47,7 @@ namespace lanvaRen.Validator.ValidateControl.Checker
                 var target = XmlDocument.SelectSingleNode(xpath, ns);
                 // The closing-tag test rejects an empty element written as an open and close pair,
                 // which the other tests would pass.
-                if (!string.IsNullOrEmpty(target.InnerText) || target.ChildNodes.Count > 0 || target.Attributes.Count > 0 || !target.OuterXml.EndsWith(closingTag))
+                if (target == null || !string.IsNullOrEmpty(target.InnerText) || target.ChildNodes.Count > 0 || target.Attributes.Count > 0 || !target.OuterXml.EndsWith(closingTag))
                 {
                     result = false;
                     msgParameters.Add(string.Format(Resources.ResourceManager.GetString(msgId), xpath));
