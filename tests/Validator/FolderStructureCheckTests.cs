@@ -60,6 +60,7 @@ namespace lanvaRen.Tests.Validator
                 SampleRun.AssertReported(results, CompressedArchive, ValidationResult.NG, "圧縮ファイル「a.zip」が存在します。");
                 SampleRun.AssertReported(results, UnreferencedFile, ValidationResult.NG, "どの文書からも参照されていないファイルが存在します。（", "notes.ab）");
                 SampleRun.AssertReported(results, PdfAnnotation, ValidationResult.NG, "PDFファイルとして読み込めません。（12345678901", "fake.pdf）");
+                SampleRun.AssertReported(results, PdfAnnotation, ValidationResult.NG, "PDFファイルとして読み込めません。（", "Upper.pdf）");
             }
         }
     }

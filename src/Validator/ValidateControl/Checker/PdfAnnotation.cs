@@ -107,7 +107,12 @@ namespace lanvaRen.Validator.ValidateControl.Checker
             {
                 // Acrobat's document object (its COM class through the interop on Windows).
                 pdfDoc = new AcroPDDoc();
-                pdfDoc.Open(fileinfo.FullName);
+                // A PDF that cannot be opened, such as a password-protected one, is reported as
+                // unreadable rather than scanned.
+                if (!pdfDoc.Open(fileinfo.FullName))
+                {
+                    return string.Format(Properties.Resources.ResourceManager.GetString(msgId2), fileinfo.FullName.Replace(basePath, string.Empty));
+                }
 
                 //ログはサブフォルダも対象に行うため提出単位以下のフォルダパスでログ出力
                 string targetFileName = fileinfo.FullName.Replace(basePath, string.Empty);
