@@ -153,6 +153,33 @@ namespace lanvaRen.Tests.Validator
             }
         }
 
+        /// <summary>Responses 2 and 3 hold CoU 80, suspended then active; application unit 4 replaces it. The merge of unit 4
+        /// holds only application units, so the check reads the earlier units, latest first.</summary>
+        [Fact]
+        public void RelatedCoUActiveInTheLatestEarlierUnitIsNotReportedInactive()
+        {
+            using (var run = new SampleRun())
+            {
+                run.SetSubmissionUnitCode(2, "jp_response");
+                var response = run.Xml(2);
+                SampleRun.AddComponents(response, SampleRun.Cou(SampleRun.Cou(Cou(80), "ich_2.3", IchCou, CoverDocument), "suspended"));
+                run.Save(2, response);
+                var third = run.ThirdSequence("jp_response");
+                third.Root.Descendants(Ns + "id").Single(id => (string)id.Attribute("root") == Cou(80)).Parent.Element(Ns + "statusCode").SetAttributeValue("code", "active");
+                run.Save(3, third);
+                run.CopySequence(3, 4);
+                var xml = run.Xml(4);
+                var unit = xml.Root.Descendants(Ns + "submissionUnit").Single();
+                unit.Element(Ns + "id").SetAttributeValue("root", "10000000-0000-4000-8000-000000000004");
+                unit.Element(Ns + "code").SetAttributeValue("code", "jp_ctd");
+                unit.Element(Ns + "componentOf1").Element(Ns + "sequenceNumber").SetAttributeValue("value", "4");
+                SampleRun.AddComponents(xml, SampleRun.Cou(SampleRun.Cou(Cou(81), "ich_2.3", IchCou, CoverDocument), "active", Cou(80)));
+                run.Save(4, xml);
+
+                SampleRun.AssertPassed(run.Validate(4), new[] { RelatedCoUReferenceValidity });
+            }
+        }
+
         [Fact]
         public void EachAnswerLifeCycleFlawIsReportedByItsChecker()
         {

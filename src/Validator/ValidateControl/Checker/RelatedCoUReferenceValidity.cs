@@ -96,6 +96,7 @@ namespace lanvaRen.Validator.ValidateControl.Checker
                         {
                             return string.Format(Properties.Resources.C_MSG075, targetCou.CoUId.DataValue, targetRelatedCou.RelatedCoUId.DataValue);
                         }
+                        break;
                     }
                 }
             }
