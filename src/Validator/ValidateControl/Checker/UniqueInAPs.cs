@@ -138,15 +138,9 @@ namespace lanvaRen.Validator.ValidateControl.Checker
             //審査単位ID
             checkStringList.AddRange(this.XmlCollectionDto.SubmissionUnitXmlDtoList.Select(row => row.SubmissionUnitId.DataValue));
             //審査
-            if (this.CheckRuleInfoDto.CheckRuleParameterDtoList.Last().Parameter != verificationTargetReviewId)
-            {
-                checkStringList.AddRange(this.XmlCollectionDto.SubmissionUnitXmlDtoList
-                    .SelectMany(row => row.SubmissionDto.ReviewList.Where(review => review.StatusCode.DataValue == CheckDefine.CouStatusActive).Select(review => review.ReviewId.DataValue)));
-
-            }
+            checkStringList.AddRange(this.XmlCollectionDto.SubmissionUnitXmlDtoList
+                .SelectMany(row => row.SubmissionDto.ReviewList.Where(review => review.StatusCode.DataValue == CheckDefine.CouStatusActive).Select(review => review.ReviewId.DataValue)));
             #endregion
-            // The same last parameter was read above to decide whether review ids are pooled. Both
-            // reads must agree on which entry selects the target.
             string verificationTarget = this.CheckRuleInfoDto.CheckRuleParameterDtoList.Last().Parameter;
             #region 前準備
             // Every branch examines only the last submission unit, and Last() throws if the unit
