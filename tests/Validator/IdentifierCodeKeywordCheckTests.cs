@@ -30,8 +30,10 @@ namespace lanvaRen.Tests.Validator
                 var unit = xml.Root.Descendants(Ns + "submissionUnit").Single();
                 unit.Element(Ns + "id").SetAttributeValue("root", "not-a-uuid");
                 unit.Element(Ns + "code").SetAttributeValue("codeSystem", "2.16.840.1.113883.3.989.5.1.3.3.1.77");
-                // One added CoU per flaw, numbered 10 to 18; the last repeats a CoU id of sequence 1.
+                // One added CoU per flaw, numbered 10 to 18; the last repeats a CoU id of sequence 1. CoU 19 goes first: its keyword
+                // has 11's code under a short OID, which the context grouping of 11 compares with 11's CV OID.
                 SampleRun.AddComponents(xml,
+                    SampleRun.Cou("50000000-0000-4000-8000-000000000019", "ich_2.3", IchCou, QosDocument, "jp_pop", "1.2"),
                     SampleRun.Cou("50000000-0000-4000-8000-000000000010", "ich_9.9", IchCou, QosDocument),
                     SampleRun.Cou("50000000-0000-4000-8000-000000000011", "ich_2.3", IchCou, QosDocument, "jp_pop", AnalysisType),
                     SampleRun.Cou("50000000-0000-4000-8000-000000000012", "ich_2.3", IchCou, QosDocument, "rat", Species, "dog", Species),

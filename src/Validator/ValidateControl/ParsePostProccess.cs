@@ -350,10 +350,13 @@ namespace lanvaRen.Validator.ValidateControl
             {
                 // Compares the OIDs with their last dot-separated segment removed, so keywords
                 // from the same code list with any trailing part match. Both sides are cut at the
-                // first keyword's length. An OID with no '.' gives LastIndexOf -1 and Substring
-                // throws, and a shorter comparison OID can also throw.
-                if ((keyword.KeywordCodeOid.DataValue ?? "").Substring(0, (keyword.KeywordCodeOid.DataValue ?? "").LastIndexOf('.'))
-                    == (comparisonKeyword.KeywordCodeOid.DataValue ?? "").Substring(0, (keyword.KeywordCodeOid.DataValue ?? "").LastIndexOf('.')))
+                // first keyword's length. An OID with no '.' or a shorter comparison OID does not
+                // match here.
+                string keywordOid = keyword.KeywordCodeOid.DataValue ?? "";
+                string comparisonOid = comparisonKeyword.KeywordCodeOid.DataValue ?? "";
+                int cutLength = keywordOid.LastIndexOf('.');
+                if (cutLength >= 0 && comparisonOid.Length >= cutLength
+                    && keywordOid.Substring(0, cutLength) == comparisonOid.Substring(0, cutLength))
                 {
                     return true;
                 }
