@@ -48,7 +48,7 @@ namespace lanvaRen.Validator.XmlControl.Config
             }
             if (jIndex != -1)
             {
-                xpath = xpath.Replace("[i]", string.Format("[{0}]", jIndex + 1));
+                xpath = xpath.Replace("[j]", string.Format("[{0}]", jIndex + 1));
             }
             if (kIndex != -1)
             {
@@ -56,7 +56,7 @@ namespace lanvaRen.Validator.XmlControl.Config
             }
             if (lIndex != -1)
             {
-                xpath = xpath.Replace("[k]", string.Format("[{0}]", kIndex + 1));
+                xpath = xpath.Replace("[l]", string.Format("[{0}]", lIndex + 1));
             }
             if (!string.IsNullOrEmpty(refKeyG))
             {
