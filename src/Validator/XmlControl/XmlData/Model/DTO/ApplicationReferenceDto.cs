@@ -48,7 +48,7 @@ namespace lanvaRen.Validator.XmlControl.XmlData.Model.DTO
 
             // The reason list starts empty rather than null, so the walkers and SetOrders can
             // iterate it at once.
-            this.ReferencedApplicationId = new StringDataTemplate() { ItemName = "XPathDocument", ParentModel = this };
+            this.ReferencedApplicationId = new StringDataTemplate() { ItemName = "ReferencedApplicationId", ParentModel = this };
             this.ApplicationReferenceReasonList = new List<ApplicationReferenceReasonDto>();
             #endregion
         }
