@@ -24,10 +24,11 @@ namespace lanvaRen.Tests.Validator
             return Sample.Validate(lib, db, ectdFolder, 2, doPdfCheck, progress);
         }
 
-        /// <summary>Waits for the progress reports (raised on the thread pool) to reach 100 %; none may pass it.</summary>
+        /// <summary>Waits for the progress reports (raised on the thread pool, which the parallel tests can keep busy for seconds)
+        /// to reach 100 %; none may pass it.</summary>
         private static void AssertProgressEnds(ConcurrentQueue<int> percents)
         {
-            SpinWait.SpinUntil(() => percents.Contains(100), 5000);
+            SpinWait.SpinUntil(() => percents.Contains(100), 60000);
             Assert.Equal(100, percents.Max());
         }
 
