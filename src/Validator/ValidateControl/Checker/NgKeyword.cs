@@ -34,7 +34,7 @@ namespace lanvaRen.Validator.ValidateControl.Checker
             //Keyword情報NGリスト
             List<string> NgKeywordlist = new List<string>();
 
-            //v1.3 CheckRuleをテーブルに持つので、取得時に持ってきて動的パラメータを設定できるように変更
+            //CheckRuleをテーブルに持つので、取得時に持ってきて動的パラメータを設定できるように変更
             if (!(CheckRuleInfoDto.CheckRuleParameterDtoList?.Count > 1) || CheckRuleInfoDto.CheckRuleParameterDtoList.Any(row => string.IsNullOrEmpty(row.Parameter)))
             {
                 // Two parameters are required, the context-of-use status value and the exact or

@@ -118,7 +118,7 @@ namespace lanvaRen.Validator.ValidateControl.Checker
             // of the message to report.
             string errorMsgId = string.Empty;
 
-            //v1.3 CheckRuleをテーブルに持つので、取得時に持ってきて動的パラメータを設定できるように変更
+            //CheckRuleをテーブルに持つので、取得時に持ってきて動的パラメータを設定できるように変更
             if (!(CheckRuleInfoDto.CheckRuleParameterDtoList?.Count > 1) || CheckRuleInfoDto.CheckRuleParameterDtoList.Any(row => string.IsNullOrEmpty(row.Parameter)))
             {
                 // At least two parameters are required: the prefix list comes first and the check

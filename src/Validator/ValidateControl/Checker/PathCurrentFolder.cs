@@ -39,7 +39,7 @@ namespace lanvaRen.Validator.ValidateControl.Checker
             bool IsSuccess = true;
             List<string> errorMsgs = new List<string>();
 
-            //v1.3 CheckRuleをテーブルに持つので、取得時に持ってきて動的パラメータを設定できるように変更
+            //CheckRuleをテーブルに持つので、取得時に持ってきて動的パラメータを設定できるように変更
             if (!(CheckRuleInfoDto.CheckRuleParameterDtoList?.Count > 0) || CheckRuleInfoDto.CheckRuleParameterDtoList.Any(row => string.IsNullOrEmpty(row.Parameter)))
             {
                 // At least one parameter is required: the first is the regular expression that a

@@ -67,7 +67,7 @@ namespace lanvaRen.Validator.ValidateControl.Checker
             bool isSuccess = true;
             List<string> errorMsgs = new List<string>();
 
-            //v1.3 CheckRuleをテーブルに持つので、取得時に持ってきて動的パラメータを設定できるように変更
+            //CheckRuleをテーブルに持つので、取得時に持ってきて動的パラメータを設定できるように変更
             if (!(CheckRuleInfoDto.CheckRuleParameterDtoList?.Count > 2) || CheckRuleInfoDto.CheckRuleParameterDtoList.Any(row => string.IsNullOrEmpty(row.Parameter)))
             {
                 // Three or more parameters are required: the start number, the end number, and the

@@ -21,7 +21,7 @@ namespace lanvaRen.Validator.ValidateControl.Util
         /// 2.2件ん目以降の要素の情報を参照し、マージ先の情報を上書きしていく。上書き対象のIDが存在しない場合は、マージ先の要素に、2件目以降の当該IDの情報を追加する
         /// 3.マージ処理の結果、参照しているCoUIDがマージ先に存在しない場合は、マージ先に対象のCoUを追加する
         /// です。
-        /// bug172対応で、今回の申請分　提出タイプ＝jp_ctd　以外は対象外としています（スキップ）
+        /// 今回の申請分　提出タイプ＝jp_ctd　以外は対象外としています（スキップ）
         /// </summary>
         /// <param name="xmlCollection"></param>
         /// <param name="submissionSerialNum"></param>
@@ -36,7 +36,7 @@ namespace lanvaRen.Validator.ValidateControl.Util
             // Only jp_ctd units earlier than the given serial number take part; an unparsable
             // sequence number becomes -1, so it always counts as earlier.
             var previousNeedCtdList = xmlCollection.SubmissionUnitXmlDtoList
-                //bug270対応(CoU以外は対象外)
+                //CoU以外は対象外
                 .Where(row => row.SubmissionUnitCode.DataValue == "jp_ctd"
                               && StringParse.ToIntOrDefault(row.SubmissionDto.SequenceNumber.DataValue) < submissionSerialNum)
                 .ToList()
@@ -360,10 +360,10 @@ namespace lanvaRen.Validator.ValidateControl.Util
 
             //xmlのドキュメント再利用要求フラグセット
             afterParse.SetDocumentReuse_IO(xmlCollection);
-            //bug156 マージDtoのドキュメント再利用要求判定の処理が漏れてたので付け足し
+            //マージDtoのドキュメント再利用要求判定
             afterParse.SetDocumentReuse_IO(mergeDto);
 
-            //bug272 ドキュメント再利用ファイルが添付されているかの判定処理
+            //ドキュメント再利用ファイルが添付されているかの判定処理
             afterParse.SetFileReuseFlg(xmlCollection, packagePath);
             // The merged unit's reuse check is given the collection rather than the package paths.
             afterParse.SetFileReuseFlg(mergeDto, xmlCollection);

@@ -18,7 +18,6 @@ namespace lanvaRen.Validator.ValidateControl.Util
         }
 
         /// <summary>
-        /// bug272時に作成
         /// intパースを試み、失敗したら-1を返す
         /// </summary>
         /// <param name="str"></param>
