@@ -8,47 +8,11 @@ namespace lanvaRen.DB.Commons
     public class DBDefine
     {
         /// <summary>
-        /// The SqlDbType value is translated to the matching DbType member.
+        /// The SqlDbType value is translated to the matching DbType member, as SqlParameter maps them.
         /// </summary>
         public DBDefine(string columnName, SqlDbType dbType, bool isPK)
-            : this(columnName, ToDbType(dbType), isPK)
+            : this(columnName, new System.Data.SqlClient.SqlParameter { SqlDbType = dbType }.DbType, isPK)
         { }
-
-        private static DbType ToDbType(SqlDbType sqlDbType)
-        {
-            switch (sqlDbType)
-            {
-                case SqlDbType.BigInt: return DbType.Int64;
-                case SqlDbType.Binary:
-                case SqlDbType.Image:
-                case SqlDbType.Timestamp:
-                case SqlDbType.VarBinary: return DbType.Binary;
-                case SqlDbType.Bit: return DbType.Boolean;
-                case SqlDbType.Char: return DbType.AnsiStringFixedLength;
-                case SqlDbType.DateTime:
-                case SqlDbType.SmallDateTime: return DbType.DateTime;
-                case SqlDbType.Decimal: return DbType.Decimal;
-                case SqlDbType.Float: return DbType.Double;
-                case SqlDbType.Int: return DbType.Int32;
-                case SqlDbType.Money:
-                case SqlDbType.SmallMoney: return DbType.Currency;
-                case SqlDbType.NChar: return DbType.StringFixedLength;
-                case SqlDbType.NText:
-                case SqlDbType.NVarChar: return DbType.String;
-                case SqlDbType.Real: return DbType.Single;
-                case SqlDbType.UniqueIdentifier: return DbType.Guid;
-                case SqlDbType.SmallInt: return DbType.Int16;
-                case SqlDbType.Text:
-                case SqlDbType.VarChar: return DbType.AnsiString;
-                case SqlDbType.TinyInt: return DbType.Byte;
-                case SqlDbType.Xml: return DbType.Xml;
-                case SqlDbType.Date: return DbType.Date;
-                case SqlDbType.Time: return DbType.Time;
-                case SqlDbType.DateTime2: return DbType.DateTime2;
-                case SqlDbType.DateTimeOffset: return DbType.DateTimeOffset;
-                default: return DbType.Object;
-            }
-        }
 
         /// <summary>
         /// Not a key column.
