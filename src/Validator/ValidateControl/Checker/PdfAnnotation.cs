@@ -107,15 +107,16 @@ namespace lanvaRen.Validator.ValidateControl.Checker
             {
                 // Acrobat's document object (its COM class through the interop on Windows).
                 pdfDoc = new AcroPDDoc();
+
+                //ログはサブフォルダも対象に行うため提出単位以下のフォルダパスでログ出力
+                string targetFileName = fileinfo.FullName.Replace(basePath, string.Empty);
+
                 // A PDF that cannot be opened, such as a password-protected one, is reported as
                 // unreadable rather than scanned.
                 if (!pdfDoc.Open(fileinfo.FullName))
                 {
-                    return string.Format(Properties.Resources.ResourceManager.GetString(msgId2), fileinfo.FullName.Replace(basePath, string.Empty));
+                    return string.Format(Properties.Resources.ResourceManager.GetString(msgId2), targetFileName);
                 }
-
-                //ログはサブフォルダも対象に行うため提出単位以下のフォルダパスでログ出力
-                string targetFileName = fileinfo.FullName.Replace(basePath, string.Empty);
 
                 // パラメーターからしきい値を取得
                 // パラメーターがない場合や設定値が0の場合はスルー
