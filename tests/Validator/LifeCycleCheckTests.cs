@@ -167,12 +167,7 @@ namespace lanvaRen.Tests.Validator
                 var third = run.ThirdSequence("jp_response");
                 third.Root.Descendants(Ns + "id").Single(id => (string)id.Attribute("root") == Cou(80)).Parent.Element(Ns + "statusCode").SetAttributeValue("code", "active");
                 run.Save(3, third);
-                run.CopySequence(3, 4);
-                var xml = run.Xml(4);
-                var unit = xml.Root.Descendants(Ns + "submissionUnit").Single();
-                unit.Element(Ns + "id").SetAttributeValue("root", "10000000-0000-4000-8000-000000000004");
-                unit.Element(Ns + "code").SetAttributeValue("code", "jp_ctd");
-                unit.Element(Ns + "componentOf1").Element(Ns + "sequenceNumber").SetAttributeValue("value", "4");
+                var xml = run.NextSequence(3, "jp_ctd");
                 SampleRun.AddComponents(xml, SampleRun.Cou(SampleRun.Cou(Cou(81), "ich_2.3", IchCou, CoverDocument), "active", Cou(80)));
                 run.Save(4, xml);
 

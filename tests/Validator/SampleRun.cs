@@ -46,12 +46,19 @@ namespace lanvaRen.Tests.Validator
         public XDocument ThirdSequence(string code)
         {
             SetSubmissionUnitCode(2, "jp_response");
-            CopySequence(2, 3);
-            var xml = Xml(3);
+            return NextSequence(2, code);
+        }
+
+        /// <summary>Copies a sequence as the next one, a unit of its own coded as given; returns the copy's XML, unsaved.</summary>
+        public XDocument NextSequence(int from, string code)
+        {
+            var to = from + 1;
+            CopySequence(from, to);
+            var xml = Xml(to);
             var unit = xml.Root.Descendants(Hl7 + "submissionUnit").Single();
-            unit.Element(Hl7 + "id").SetAttributeValue("root", "10000000-0000-4000-8000-000000000003");
+            unit.Element(Hl7 + "id").SetAttributeValue("root", "10000000-0000-4000-8000-" + to.ToString("D12"));
             unit.Element(Hl7 + "code").SetAttributeValue("code", code);
-            unit.Element(Hl7 + "componentOf1").Element(Hl7 + "sequenceNumber").SetAttributeValue("value", "3");
+            unit.Element(Hl7 + "componentOf1").Element(Hl7 + "sequenceNumber").SetAttributeValue("value", to.ToString());
             return xml;
         }
 
