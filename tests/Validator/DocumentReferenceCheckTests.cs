@@ -25,6 +25,16 @@ namespace lanvaRen.Tests.Validator
             return "40000000-0000-4000-8000-" + n.ToString("D12");
         }
 
+        /// <summary>The application's keyword definition of study "study-1", identifier S-001.</summary>
+        private static XElement StudyKeywordDefinition()
+        {
+            return new XElement(Ns + "referencedBy", new XElement(Ns + "keywordDefinition",
+                new XElement(Ns + "code", new XAttribute("code", "ich_keyword_type_8"), new XAttribute("codeSystem", DefinitionType)),
+                new XElement(Ns + "statusCode", new XAttribute("code", "active")),
+                new XElement(Ns + "value", new XElement(Ns + "item", new XAttribute("code", "study-1"), new XAttribute("codeSystem", StudyIds),
+                    new XElement(Ns + "displayName", new XAttribute("value", "S-001：試験1"))))));
+        }
+
         [Fact]
         public void EachDocumentChecksumAndReferenceFlawIsReportedByItsChecker()
         {
@@ -53,11 +63,7 @@ namespace lanvaRen.Tests.Validator
                     new XElement(Ns + "id", new XAttribute("root", "30000000-0000-4000-8000-000000000009")),
                     new XElement(Ns + "reasonCode", new XElement(Ns + "item", new XAttribute("code", "r1"), new XAttribute("codeSystem", "1.2.3")),
                         new XElement(Ns + "item", new XAttribute("code", "r1"), new XAttribute("codeSystem", "1.2.3"))))));
-                application.Element(Ns + "code").AddAfterSelf(new XElement(Ns + "referencedBy", new XElement(Ns + "keywordDefinition",
-                    new XElement(Ns + "code", new XAttribute("code", "ich_keyword_type_8"), new XAttribute("codeSystem", DefinitionType)),
-                    new XElement(Ns + "statusCode", new XAttribute("code", "active")),
-                    new XElement(Ns + "value", new XElement(Ns + "item", new XAttribute("code", "study-1"), new XAttribute("codeSystem", StudyIds),
-                        new XElement(Ns + "displayName", new XAttribute("value", "S-001：試験1")))))));
+                application.Element(Ns + "code").AddAfterSelf(StudyKeywordDefinition());
                 var cover = xml.Root.Descendants(Ns + "document").First().Element(Ns + "text");
                 cover.Element(Ns + "integrityCheck").Value = new string('0', 64);
                 SampleRun.AddDocuments(xml,
@@ -105,6 +111,40 @@ namespace lanvaRen.Tests.Validator
                 SampleRun.AssertReported(results, DocumentReferenceValidityKaitou, ValidationResult.NG, "CoU（UUID：50000000-0000-4000-8000-000000000020）が参照する文書（UUID：40000000-0000-4000-8000-000000000001）が同じ提出単位に存在しません。");
                 SampleRun.AssertReported(results, DocumentReuseValidityKaitou, ValidationResult.NG, "CoU（UUID：50000000-0000-4000-8000-000000000022）が参照する文書（UUID：" + QosDocument + "）が同じ提出単位の新しい文書ではないか");
                 SampleRun.AssertReported(results, FileReuseValidityKaitouEctd, ValidationResult.NG, "文書（UUID：" + Id(21) + "）のパス「m1/jp/cover.pdf」が正しくないか、重複しています。");
+            }
+        }
+
+        [Fact]
+        public void StudyReportCoUOfATitleOnlyUpdateIsCheckedOnTheEarlierPath()
+        {
+            using (var run = new SampleRun())
+            {
+                // Sequence 2 renames sequence 1's QOS document (no text/reference) and uses it in a study-report CoU.
+                var xml = run.Xml(2);
+                xml.Root.Descendants(Ns + "application").Single().Element(Ns + "code").AddAfterSelf(StudyKeywordDefinition());
+                SampleRun.AddDocuments(xml, new XElement(Ns + "component", new XElement(Ns + "document",
+                    new XElement(Ns + "id", new XAttribute("root", Id(2))),
+                    new XElement(Ns + "title", new XAttribute("value", "改題"), new XAttribute("updateMode", "R")))));
+                SampleRun.AddComponents(xml, SampleRun.Cou("50000000-0000-4000-8000-000000000030", "ich_5.3.1", IchCou, Id(2), "study-1", StudyIds));
+                run.Save(2, xml);
+
+                SampleRun.AssertReported(run.Validate(), StudyFolderNameStudyReport, ValidationResult.NG,
+                    "CoU（UUID：50000000-0000-4000-8000-000000000030）の文書パス「", "qos.pdf」に試験ID「S-001」が含まれていません。");
+            }
+        }
+
+        [Fact]
+        public void NewDocumentWithoutAPathIsReportedMissing()
+        {
+            using (var run = new SampleRun())
+            {
+                var xml = run.Xml(2);
+                var document = SampleRun.Document(Id(30), "", "");
+                document.Descendants(Ns + "text").Single().Remove();
+                SampleRun.AddDocuments(xml, document);
+                run.Save(2, xml);
+
+                SampleRun.AssertReported(run.Validate(), FolderFileExistence, ValidationResult.NG, "文書（UUID：" + Id(30) + "）のファイル「」が存在しません。");
             }
         }
     }

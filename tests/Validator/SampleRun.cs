@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Linq;
+using Dapper;
 using lanvaRen.Common.Constants;
 using lanvaRen.Validator;
 using lanvaRen.Validator.ValidateControl.Model;
@@ -150,11 +151,15 @@ namespace lanvaRen.Tests.Validator
             xml.Root.Descendants(Hl7 + "componentOf1").Single().AddBeforeSelf(components);
         }
 
-        /// <summary>Results of every rule run on the given sequence, by rule id.</summary>
-        public Dictionary<int, ErrorInfoDto> Validate(int sequence = 2, bool doPdfCheck = false)
+        /// <summary>Results of every rule run on the given sequence, by rule id; ruleSql first changes rule rows in the database copy.</summary>
+        public Dictionary<int, ErrorInfoDto> Validate(int sequence = 2, bool doPdfCheck = false, string ruleSql = null)
         {
             using (var db = TestDatabase.Create())
             {
+                if (ruleSql != null)
+                {
+                    db.Access.Connection.Execute(ruleSql);
+                }
                 var result = Sample.Validate(new ValidationLib(log4net.LogManager.GetLogger(typeof(SampleRun))), db, EctdFolder, sequence, doPdfCheck);
                 Assert.NotNull(result);
                 return result.ValidationResult.ErrorInfoList.ToDictionary(e => e.CheckRuleID);

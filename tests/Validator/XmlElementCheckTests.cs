@@ -75,5 +75,22 @@ namespace lanvaRen.Tests.Validator
                 SampleRun.AssertReported(run.Validate(), XmlParse, ValidationResult.Error, "XMLスキーマ検証でエラーが発生しました。（");
             }
         }
+
+        [Fact]
+        public void AppearanceFrequencyReportsOnlyTheXPathsThatFail()
+        {
+            using (var run = new SampleRun())
+            {
+                // The rule's target expands to one XPath per CoU; only the first CoU holds two derivedFrom elements.
+                var xml = run.Xml(2);
+                var derivedFrom = xml.Root.Descendants(Ns + "derivedFrom").First();
+                derivedFrom.AddAfterSelf(new XElement(derivedFrom));
+                run.Save(2, xml);
+                var results = run.Validate(ruleSql: "UPDATE CHECK_RULE SET VERIFICATION_TARGET = '/ns:PORP_IN000001UV/ns:controlActProcess/ns:subject/ns:submissionUnit/ns:component/ns:contextOfUse/ns:derivedFrom,component' WHERE CHECK_RULE_ID = " + AppearanceFrequency);
+
+                SampleRun.AssertReported(results, AppearanceFrequency, ValidationResult.NG, "要素の出現数（2）が規定の条件（=1）を満たしていません。（", "ns:component[1]/");
+                Assert.DoesNotContain(results[AppearanceFrequency].ErrorMessage, m => m.Contains("ns:component[2]/"));
+            }
+        }
     }
 }

@@ -83,6 +83,8 @@ namespace lanvaRen.Validator.ValidateControl.Checker
                 // XPathのノード個数のチェック
                 //####################################################
                 XmlNodeList nodes = this.XmlDocument.SelectNodes(XPath, nsMgr);
+                // Each XPath is judged on its own count.
+                bool pathSuccess = true;
                 // The full-width operators ≦ and ≧ must match exactly, and an unknown operator
                 // throws on the first XPath.
                 switch (checkType)
@@ -90,7 +92,7 @@ namespace lanvaRen.Validator.ValidateControl.Checker
                     case "=":
                         if (nodes.Count != checkCount)
                         {
-                            isSuccess = false;
+                            pathSuccess = false;
                         }
                         break;
 
@@ -98,38 +100,38 @@ namespace lanvaRen.Validator.ValidateControl.Checker
                         // For example, "<" with 3 passes for 0 to 2 nodes and fails for 3 or more.
                         if (nodes.Count >= checkCount)
                         {
-                            isSuccess = false;
+                            pathSuccess = false;
                         }
                         break;
 
                     case "≦":
                         if (nodes.Count > checkCount)
                         {
-                            isSuccess = false;
+                            pathSuccess = false;
                         }
                         break;
 
                     case "≧":
                         if (nodes.Count < checkCount)
                         {
-                            isSuccess = false;
+                            pathSuccess = false;
                         }
                         break;
 
                     case ">":
                         if (nodes.Count <= checkCount)
                         {
-                            isSuccess = false;
+                            pathSuccess = false;
                         }
                         break;
 
                     default:
                         throw new ValidationException(ValidationException.ExceptionType.ParameterError, "パラメータが正しく設定されていません。");
                 }
-                // isSuccess is never reset, so after the first failure every later XPath also gets
-                // a message.
-                if (!isSuccess)
+                // The rule's result stays false once any XPath fails.
+                if (!pathSuccess)
                 {
+                    isSuccess = false;
                     //メッセージ取得
                     messages.Add(string.Format(Properties.Resources.ResourceManager.GetString(msgId), nodes.Count, checkType, checkCount, XPath));
                 }

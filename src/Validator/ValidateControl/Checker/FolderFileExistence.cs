@@ -30,9 +30,9 @@ namespace lanvaRen.Validator.ValidateControl.Checker
         public override ErrorInfoDto Validate()
         {
             var msgIds = new List<string>();
-            // A null path is filtered out here, so only an empty string reaches the C_MSG055
-            // branch below. Documents with an update mode are not checked.
-            var docList = this.XmlCollectionDto.SubmissionUnitXmlDtoList.Last().DocumentList.Where(doc => doc.DocumentPath.DataValue != null && string.IsNullOrEmpty(doc.UpdateMode.DataValue));
+            // A null or empty path reaches the C_MSG055 branch below. Documents with an update
+            // mode are not checked.
+            var docList = this.XmlCollectionDto.SubmissionUnitXmlDtoList.Last().DocumentList.Where(doc => string.IsNullOrEmpty(doc.UpdateMode.DataValue));
             foreach (var document in docList)
             {
                 if (string.IsNullOrEmpty(document.DocumentPath.DataValue))

@@ -133,9 +133,7 @@ namespace lanvaRen.Validator.ValidateControl.Checker
                 case verificationTargetApplicationCode:
                     if (XmlCollectionDto.SubmissionUnitXmlDtoList.Last().SubmissionDto.ApplicationDto.ApplicationCode.DataValue == XmlCollectionDto.SubmissionUnitXmlDtoList[submissionUnitCount - 2].SubmissionDto.ApplicationDto.ApplicationCode.DataValue)
                     {
-                        // The name passed to the message carries a trailing space, which appears
-                        // in the formatted output.
-                        errorInfo.Add(string.Format(Resources.ResourceManager.GetString(msgId), "application.code@code "));
+                        errorInfo.Add(string.Format(Resources.ResourceManager.GetString(msgId), "application.code@code"));
                         isSuccess = false;
                     }
                     break;

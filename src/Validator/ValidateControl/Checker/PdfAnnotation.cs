@@ -66,9 +66,8 @@ namespace lanvaRen.Validator.ValidateControl.Checker
             // 破損チェック
             List<string> corruptedList = CheckCorruptedFileList(AppliPath, files, messageList);
 
-            // The total includes corrupted files while the counter does not, so progress can stop
-            // below the total.
-            int files_total = files.Count();
+            // Like the counter, the total leaves out corrupted files.
+            int files_total = files.Count() - corruptedList.Count;
             int files_count = 1;
             foreach (var file in files.Where(target => !corruptedList.Contains(target)))
             {

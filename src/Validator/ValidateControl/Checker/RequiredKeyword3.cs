@@ -37,18 +37,16 @@ namespace lanvaRen.Validator.ValidateControl.Checker
                 //各CoUに対して
                 foreach (string pOid in parentsOids)
                 {
+                    // Empty entries, for example from "a,,b", are skipped.
+                    if (string.IsNullOrEmpty(pOid))
+                    { continue; }
                     //列挙値で必須となっているものがあるかの判定
                     bool isExistValue = false;
-                    // An empty entry, as from "a,,b", is never matched and always yields an error
-                    // for every CoU.
-                    if (!string.IsNullOrEmpty(pOid))
+                    foreach (KeywordDto keyword in cou.KeywordList.Where(row => (row.KeywordCodeOid.DataValue ?? string.Empty).StartsWith(pOid)))
                     {
-                        foreach (KeywordDto keyword in cou.KeywordList.Where(row => (row.KeywordCodeOid.DataValue ?? string.Empty).StartsWith(pOid)))
                         {
-                            {
-                                isExistValue = true;
-                                break;
-                            }
+                            isExistValue = true;
+                            break;
                         }
                     }
 

@@ -69,10 +69,9 @@ namespace lanvaRen.Validator.ValidateControl.Checker
 				&& CheckStudyIdstudyTitleKeyword(cou, keywordDefinitionList)).ToList())
 			{
 				List<string> targetStudyId = GetKeywordDefinitionDisplayName(cou,keywordDefinitionList, keywordSeparator);
-				// Paths are taken as they are, with no filtering of empty values, from the latest
-				// unit and then from the merged unit.
-				List<string> documentPathList = XmlCollectionDto.SubmissionUnitXmlDtoList.Last<SubmissionUnitXmlDto>().DocumentList.Where(document => document.DocumentId.DataValue == cou.ReferenceId.DataValue).Select(document => document.DocumentPath.DataValue).ToList();
-				documentPathList.AddRange(MergedSubmissionUnit.DocumentList.Where(document => document.DocumentId.DataValue == cou.ReferenceId.DataValue).Select(document => document.DocumentPath.DataValue).ToList());
+				// Non-empty paths are taken from the latest unit and then from the merged unit.
+				List<string> documentPathList = XmlCollectionDto.SubmissionUnitXmlDtoList.Last<SubmissionUnitXmlDto>().DocumentList.Where(document => document.DocumentId.DataValue == cou.ReferenceId.DataValue && !string.IsNullOrEmpty(document.DocumentPath.DataValue)).Select(document => document.DocumentPath.DataValue).ToList();
+				documentPathList.AddRange(MergedSubmissionUnit.DocumentList.Where(document => document.DocumentId.DataValue == cou.ReferenceId.DataValue && !string.IsNullOrEmpty(document.DocumentPath.DataValue)).Select(document => document.DocumentPath.DataValue).ToList());
 
 				// The database fallback runs only when both units give no path and the external
 				// application check is on.
