@@ -59,16 +59,17 @@ namespace lanvaRen.Validator
                 var progress = new ProgressManager(onValidationProgressChangeHandler);
                 var tasks = new List<Task>();
 
-                // Each check gets its own progress listener. The reported totals are the sum of
-                // all listeners.
+                // Each check gets its own progress listener, all created before the first task
+                // starts. The reported totals are the sum of all listeners.
                 var singleValidation = CreateSingleValidation(ectdNumber, sequenceNumber, originalRootPath, validationRootPath, businessType, validationBaseDate, doOuterApCheck, dBAccess, logger, cancellationTokenSource.Token, progress.CreateListener());
+                var pdfListener = doPdfCheck ? progress.CreateListener() : null;
                 logger?.Info($"バリデーション処理[単一バリデーション]開始 eCTD受付番号：{ectdNumber} 提出連続番号：{sequenceNumber} 連番：{sequence}");
                 singleValidationTask = Task.Run(() => singleValidation.ValidationCheck(), cancellationTokenSource.Token);
                 tasks.Add(singleValidationTask);
 
                 if (doPdfCheck)
                 {
-                    var PDFAnnotationCheck = CreatePdfAnnotationCheck(ectdNumber, sequenceNumber, originalRootPath, validationRootPath, businessType, validationBaseDate, doOuterApCheck, dBAccess, logger, cancellationTokenSource.Token, progress.CreateListener());
+                    var PDFAnnotationCheck = CreatePdfAnnotationCheck(ectdNumber, sequenceNumber, originalRootPath, validationRootPath, businessType, validationBaseDate, doOuterApCheck, dBAccess, logger, cancellationTokenSource.Token, pdfListener);
                     logger?.Info($"バリデーション処理[PDF注釈チェック]開始 eCTD受付番号：{ectdNumber} 提出連続番号：{sequenceNumber} 連番：{sequence}");
                     pdfAnnotationCheckTask = Task.Run(() => PDFAnnotationCheck.PDFCheck(), cancellationTokenSource.Token);
                     tasks.Add(pdfAnnotationCheckTask);

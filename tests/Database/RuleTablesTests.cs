@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
+using Dapper;
 using lanvaRen.Common.Constants;
 using lanvaRen.Tool.Models.DbReplace;
 using lanvaRen.Validator.Control.DataAccess;
@@ -57,6 +58,21 @@ namespace lanvaRen.Tests.Database
                 var withOuter = new CheckRuleDataAccess(db.Access).SelectCheckRuleHonCheck(DateTime.Today, "2", "jp_initial_a", "jp_ctd", false, true, BusinessType.NewDrug);
                 Assert.Equal(new[] { "submissionunit.xml", "sha256.txt" }, withOuter.Single(r => r.CheckFuncClass == "ChecksumSubmissionUnit").CheckRuleParameterDtoList.Select(p => p.Parameter));
                 Assert.Subset(new HashSet<string>(withOuter.Select(r => r.CheckFuncClass)), new HashSet<string>(OuterApCheckers));
+            }
+        }
+
+        [Fact]
+        public void PreconditionRuleParametersComeBackUnderTheirOwnSequence()
+        {
+            using (var db = TestDatabase.Create())
+            {
+                // A precondition of rule 26 with two parameters.
+                db.Access.Connection.Execute(@"INSERT INTO PRECONDITION_RULE (PRECONDITION_RULE_ID, CHECK_RULE_ID, PRE_CHECK_FUNCTION_ID) VALUES (1, 26, 26);
+INSERT INTO PRECONDITION_RULE_PARAMETER (PRECONDITION_RULE_ID, PRECONDITION_RULE_PARAMETER_SEQUENCE, HISTORY_ID, PARAMETER) VALUES (1, 1, 1, 'P-ONE'), (1, 2, 1, 'P-TWO');
+INSERT INTO PRECONDITION_RULE_PARAMETER_DETAIL (PRECONDITION_RULE_ID, PRECONDITION_RULE_PARAMETER_SEQUENCE) VALUES (1, 1), (1, 2);");
+
+                var rule = Assert.Single(new CheckRuleDataAccess(db.Access).SelectCheckRulePreCheck(DateTime.Today, "", "", "", false, false, BusinessType.NewDrug));
+                Assert.Equal(new[] { "1:P-ONE", "2:P-TWO" }, rule.CheckRuleParameterDtoList.Select(p => p.ParameterNo + ":" + p.Parameter));
             }
         }
 

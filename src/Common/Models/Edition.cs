@@ -41,20 +41,18 @@ namespace lanvaRen.Common.Models
         /// <returns></returns>
         public static bool IsFirstEdition(string ectdNumber, int sequenceNumber, DBAccess dbAccess)
         {
-            // The working table is tried first, then history; a null category from both still
+            // The working table is tried first, then history; a null type from both still
             // reaches the check below and only sequence 1 then counts as first.
             var conditions = new DBConditionList();
             conditions.Add("ECTD_NUMBER", ectdNumber);
             conditions.Add("SEQUENCE_NUMBER", sequenceNumber);
-            // Only CATEGORY_EVENT is selected, and its value is compared against
-            // initial-submission-type codes.
-            var categOri = new TempSubmissionUnitDAO(dbAccess).Select(conditions, new[] { "CATEGORY_EVENT" })?.CategoryEvent;
+            var categOri = new TempSubmissionUnitDAO(dbAccess).Select(conditions, new[] { "INITIAL_SUBMISSION_TYPE" })?.InitialSubmissionType;
             if (categOri is null)
             {
                 var historyConditions = new DBConditionList();
                 historyConditions.Add("ECTD_NUMBER", ectdNumber);
                 historyConditions.Add("SEQUENCE_NUMBER", sequenceNumber);
-                categOri = new HistorySubmissionUnitDAO(dbAccess).Select(historyConditions, new[] { "CATEGORY_EVENT" })?.CategoryEvent;
+                categOri = new HistorySubmissionUnitDAO(dbAccess).Select(historyConditions, new[] { "INITIAL_SUBMISSION_TYPE" })?.InitialSubmissionType;
             }
 
             return Edition.IsFirstEdition(sequenceNumber, categOri);

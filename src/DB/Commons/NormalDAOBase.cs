@@ -48,7 +48,7 @@ namespace lanvaRen.DB.Commons
         /// <summary>
         /// バインド変数
         /// </summary>
-        private const string CREATE_USERID = "CREATE_USERID";
+        private const string CREATE_USERID = "CREATE_USER_ID";
 
         /// <summary>
         /// ロックナンバー
@@ -650,8 +650,7 @@ namespace lanvaRen.DB.Commons
                 var temp = string.Format("{0} = {1}, ", UPDATE_DATE, this.GetParamMark() + UPDATE_DATE);
                 foreach (DBCondition condition in conditionList)
                 {
-                    // CREATE_USERID has no underscore between USER and ID, so it does not match a
-                    // CREATE_USER_ID column.
+                    // The creator column is not overwritten on conflict.
                     if (condition.ColumnName == CREATE_USERID)
                     {
                         continue;

@@ -148,25 +148,31 @@ namespace lanvaRen.Validator.Control.DataAccess
         {
             // The COLLATE suffix on SQL Server makes the eCTD number comparison case, accent, kana
             // and width sensitive, so numbers differing only in those respects count as different.
-            var result = dbAccess.Connection.Query<dynamic>(@"
+            // LATEST_DOCUMENT and TEMP_DOCUMENT are both searched; the list is empty exactly when
+            // no other eCTD number holds this document ID.
+            var result = dbAccess.Connection.Query<object>(@"
                 SELECT 
-                    COUNT([LATEST_DOCUMENT].[DOCUMENT_ID]) AS [UUID_COUNT]
+                    [DOCUMENT_ID]
                 FROM
                     [LATEST_DOCUMENT]
-                    LEFT JOIN [TEMP_DOCUMENT]
-                        ON [TEMP_DOCUMENT].[DOCUMENT_ID] = [LATEST_DOCUMENT].[DOCUMENT_ID]
                 WHERE 
-                    [LATEST_DOCUMENT].[DOCUMENT_ID] = @docOid
-                    AND　@ectdNumber != [LATEST_DOCUMENT].[ECTD_NUMBER] " +
+                    @docOid = [DOCUMENT_ID]
+                    AND @ectdNumber != [ECTD_NUMBER] " +
+                    (dbAccess.IsSqlServer ? $"COLLATE {SQLServerDBAccess.Collate.Japanese_CS_AS_KS_WS}" : string.Empty) + @"
+                UNION
+                SELECT
+                    [DOCUMENT_ID]
+                FROM
+                    [TEMP_DOCUMENT]
+                WHERE
+                    @docOid = [DOCUMENT_ID]
+                    AND @ectdNumber != [ECTD_NUMBER] " +
                     (dbAccess.IsSqlServer ? $"COLLATE {SQLServerDBAccess.Collate.Japanese_CS_AS_KS_WS}" : string.Empty), new
                 {
                     docOid = docOid,
                     ectdNumber = ectdNumber
                 }, dbAccess.Transaction).ToList();
-            // COUNT without GROUP BY always returns exactly one row, so indexing row 0 holds even
-            // when nothing matches; the LEFT JOIN to TEMP_DOCUMENT never removes LATEST_DOCUMENT
-            // rows, so only LATEST_DOCUMENT rows decide the result.
-            return result[0].UUID_COUNT > 0;
+            return result.Any();
         }
     }
 }

@@ -402,8 +402,8 @@ namespace lanvaRen.Validator.Control.DataAccess
                     [PRECONDITION_RULE]
                     LEFT JOIN [CHECK_RULE] ON [PRECONDITION_RULE].[CHECK_RULE_ID] = [CHECK_RULE].[CHECK_RULE_ID]
                     LEFT JOIN [CHECK_FUNCTION] ON [CHECK_FUNCTION].[CHECK_FUNCTION_ID] = [PRECONDITION_RULE].[PRE_CHECK_FUNCTION_ID]
-                    LEFT JOIN [PRERULEPARA] ON [PRERULEPARA].[PRECONDITION_RULE_ID] = [PRECONDITION_RULE].[PRECONDITION_RULE_ID]
                     LEFT JOIN [PRECONDITION_RULE_PARAMETER_DETAIL] ON [PRECONDITION_RULE_PARAMETER_DETAIL].[PRECONDITION_RULE_ID] = [PRECONDITION_RULE].[PRECONDITION_RULE_ID]
+                    LEFT JOIN [PRERULEPARA] ON [PRERULEPARA].[PRECONDITION_RULE_ID] = [PRECONDITION_RULE_PARAMETER_DETAIL].[PRECONDITION_RULE_ID] AND [PRERULEPARA].[PRECONDITION_RULE_PARAMETER_SEQUENCE] = [PRECONDITION_RULE_PARAMETER_DETAIL].[PRECONDITION_RULE_PARAMETER_SEQUENCE]
                     LEFT JOIN [CHECK_RULE_ON_OFF] ON [CHECK_RULE_ON_OFF].[CHECK_RULE_ID] = [CHECK_RULE].[CHECK_RULE_ID]
                     LEFT JOIN [ERROR_CATEGORY] ON [ERROR_CATEGORY].[CHECK_RULE_ID] = [CHECK_RULE].[CHECK_RULE_ID]
                     LEFT JOIN [COMPARA] ON [PRECONDITION_RULE_PARAMETER_DETAIL].[COMMON_PARAMETER_ID] = [COMPARA].[COMMON_PARAMETER_ID]
@@ -510,12 +510,12 @@ namespace lanvaRen.Validator.Control.DataAccess
 
                 foreach (MCheckRuleFactory ruleFactory in resultlist.Where(r => string.IsNullOrEmpty(r.CommonParameterId) == false))
                 {
-                    // In the pre-check, the common parameter value always replaces CRPARAMETER,
-                    // even when it is empty. Unlike the main check, no message is taken from it
-                    // here.
+                    // In the pre-check, a common parameter in force on the date replaces CRPARAMETER,
+                    // even when it is empty; with none in force the rule's own parameter stays.
+                    // Unlike the main check, no message is taken from it here.
                     DataTable resultCommonParameterDt = commonParameterDataAccess.SelectCommonParameter(submissionApplicationDate, ruleFactory.CommonParameterId);
 
-                    ruleFactory.CRParameter = resultCommonParameterDt.Rows[0]["PARAMETER"].ToString();
+                    ruleFactory.CRParameter = resultCommonParameterDt?.Rows[0]["PARAMETER"].ToString() ?? ruleFactory.CRParameter;
                 }
 
                 decimal chkId = decimal.MinusOne;
