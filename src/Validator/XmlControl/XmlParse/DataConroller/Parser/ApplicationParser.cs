@@ -25,7 +25,7 @@ namespace lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Parser
         /// <summary>
         /// アプリケーションキーワードのパーサ
         /// </summary>
-        protected KeywordDefinitionParser _keywordDefinitionParser;
+        protected ApplicationKeywordDefinitionParser _keywordDefinitionParser;
 
         /// <summary>
         /// Child parsers are built once and reused for every list item, so their index fields are
@@ -37,7 +37,7 @@ namespace lanvaRen.Validator.XmlControl.XmlParse.DataConroller.Parser
             // The reference parser in turn creates its own reason parser from the same
             // configuration.
             _applicationReferenceParser = new ApplicationReferenceParser(config);
-            _keywordDefinitionParser = new KeywordDefinitionParser(config);
+            _keywordDefinitionParser = new ApplicationKeywordDefinitionParser(config);
         }
 
         /// <summary>
